@@ -1,0 +1,258 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Holds references to the GUI objects under /guicamera, plus the public flags for touch, bonus,
+/// pause and continue state.
+/// </summary>
+[Serializable]
+public class touchcontrol : MonoBehaviour
+{
+    private GameObject guicamera;
+
+	private GameObject guigas;
+
+	private GameObject guibrake;
+
+	private GameObject guinitro;
+
+	private GameObject guitableaubord;
+
+	private TextMesh affichemoney;
+
+	private TextMesh affichemoneybis;
+
+	private GameObject guibonus1;
+
+	private TextMesh guibonus1nbrtext;
+
+	private SpriteRenderer guibonus1fond;
+
+	private GameObject guibonus2;
+
+	private TextMesh guibonus2nbrtext;
+
+	private SpriteRenderer guibonus2fond;
+
+	private GameObject guibonus3;
+
+	private TextMesh guibonus3nbrtext;
+
+	private SpriteRenderer guibonus3fond;
+
+	private GameObject guibonus4;
+
+	private TextMesh guibonus4nbrtext;
+
+	private SpriteRenderer guibonus4fond;
+
+	private GameObject guibonus5;
+
+	private TextMesh guibonus5nbrtext;
+
+	private SpriteRenderer guibonus5fond;
+
+	private GameObject guicachefondnitro;
+
+	private GameObject guistart;
+
+	private GameObject guistartfond;
+
+	private GameObject guipause;
+
+	private GameObject guinolife;
+
+	private GameObject guinolifefond;
+
+	private GameObject afftimelife;
+
+	private GameObject afftimelifebis;
+
+	private GameObject guistartnbrnitrott;
+
+	private GameObject guifinish;
+
+	private GameObject guifinishfond;
+
+	private GameObject guigameover;
+
+	private GameObject guigameoverfond;
+
+	private GameObject guicontinue;
+
+	private GameObject guicontinuefond;
+
+	private GameObject guitimecontinue;
+
+	private string oldeventdata;
+
+	private float toldeventdata;
+
+	private Transform guieventtransform;
+
+	private float guieventposx;
+
+	private GameObject guievent;
+
+	private TextMesh guitextevent;
+
+	private TextMesh guitexteventbis;
+
+    private GameObject finishcar;
+
+	private bool fondu;
+	
+	public bool gasicone;
+	
+	public bool brakeicone;
+
+	public bool nitroicone;
+	
+	public float tnitroicone;
+	
+	public bool tnitroiconeloop;
+	
+	public bool bonus1;
+	
+	public bool bonus2;
+	
+	public bool bonus3;
+	
+	public bool bonus4;
+	
+	public bool bonus5;
+	
+	public int timelife;
+	
+	public bool buymoneyitem;
+	
+	public bool pause;
+	
+	public bool startlevel;
+	
+	public float controltimecontinue;
+	
+	public float tcontinue;
+	
+	private bool stopstartmotor;
+
+	public int startcarplace;
+
+	private bool miseenplacebonus;
+
+	private int nbropenbonus;
+
+	private float positionopenbonus;
+
+	private int nbrtouch;
+
+	private string platforme;
+
+	private bool d;
+
+	private RaycastHit2D hit;
+
+	private string touchname;
+
+	private gestionscript vgestionscript;
+
+	private bool exitmode;
+
+	private bool restartmode;
+
+	private GameObject guitomove;
+
+	private string bestracetime;
+	
+
+	/// <summary>
+	/// guievent is assigned in Main, so it must already be found when Start runs, or its transform
+	/// lookup throws.
+	/// </summary>
+	public void Start()
+	{
+		vgestionscript = (gestionscript) Camera.main.GetComponent(typeof(gestionscript));
+		guieventtransform = guievent.transform;
+		// d becomes true only on the Android and iPhone players. On every other platform it stays
+		// false.
+		platforme = Application.platform.ToString();
+		if (platforme=="Android" || platforme=="IPhonePlayer")
+		{
+			d = true;
+		}
+		// The level number saved under "numlevel" selects the music. GetInt returns 0 when the key
+		// has never been saved.
+		global.newmusic = PlayerPrefs.GetInt("numlevel");
+	}
+
+	/// <summary>
+	/// Marks the finished result as shared by rewriting the finish panel's share text.
+	/// GameObject.Find does not return inactive objects, so this throws if the finish panel or that
+	/// text object is missing or inactive.
+	/// </summary>
+	public void shareimageok()
+	{
+		TextMesh textMesh = (TextMesh) GameObject.Find("/guicamera/guifinish/shareonfacebook").GetComponent(typeof(TextMesh));
+		textMesh.text = "<size=40>f</size> already posted";
+	}
+	/// <summary>
+	/// Every lookup uses an absolute scene path, so renaming or reparenting any of these objects
+	/// breaks it. Find returns null for missing or inactive objects, and the GetComponent calls on
+	/// those results then throw.
+	/// </summary>
+	public void Main()
+	{
+		guicamera = GameObject.Find("/guicamera");
+		
+		guigas = GameObject.Find("/guicamera/touch/tableaubord/gas");
+		
+		guibrake = GameObject.Find("/guicamera/touch/tableaubord/brake");
+		
+		guinitro = GameObject.Find("/guicamera/touch/tableaubord/nitro");
+    	
+		guitableaubord = GameObject.Find("/guicamera/touch/tableaubord");
+		
+		affichemoney = (TextMesh)GameObject.Find("/guicamera/touch/affmoney").GetComponent(typeof(TextMesh));
+		
+		affichemoneybis = (TextMesh)GameObject.Find("/guicamera/touch/affmoney/affmoneybis").GetComponent(typeof(TextMesh));
+
+		guicachefondnitro = GameObject.Find("/guicamera/touch/tableaubord/cachefondnitro");
+		
+		guistart = GameObject.Find("/guicamera/guistart");
+		
+		guistartfond = GameObject.Find("/guicamera/guistart/guifond");
+		
+		guipause= GameObject.Find("/guicamera/guipause");
+		
+		guinolife= GameObject.Find("/guicamera/guinolife");
+		
+		guinolifefond= GameObject.Find("/guicamera/guinolife/guifond");
+		
+		afftimelife= GameObject.Find("/guicamera/guinolife/afflife/afftimelife");
+		
+		afftimelifebis = GameObject.Find("/guicamera/guinolife/afflife/afftimelifebis");
+		
+		guistartnbrnitrott = GameObject.Find("/guicamera/guistart/nbrnitrott");
+		
+		guifinish = GameObject.Find("/guicamera/guifinish");
+		
+		guifinishfond = GameObject.Find("/guicamera/guifinish/guifond");
+		
+		guigameover = GameObject.Find("/guicamera/guigameover");
+		
+		guigameoverfond = GameObject.Find("/guicamera/guigameover/guifond");
+		
+		guicontinue = GameObject.Find("/guicamera/guicontinue");
+		
+		guicontinuefond = GameObject.Find("/guicamera/guicontinue/guifond");
+		
+		guitimecontinue = GameObject.Find("/guicamera/guicontinue/timecontinue");
+		
+		guievent = GameObject.Find("/guicamera/event");
+		
+		guitextevent = (TextMesh)GameObject.Find("/guicamera/event/textevent").GetComponent(typeof(TextMesh));
+		
+		guitexteventbis = (TextMesh)GameObject.Find("/guicamera/event/texteventbis").GetComponent(typeof(TextMesh));
+	}
+	
+}
