@@ -1,0 +1,57 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>
+/// Drives the game through the engine stand-in's player and the host's commands, as a person
+/// playing it would; each launch is a fresh install.
+/// </summary>
+static class game
+{
+	public static List<string> lines = new List<string>();
+
+	public static void launch(string scene = "titre")
+	{
+		@global.idatacar = 0;
+		@global.globalready = true;
+		@global.facebookconnect = false;
+		@global.newmusic = 0;
+		lines = new List<string>();
+		Player.output = lines.Add;
+		Player.boot(scene);
+	}
+
+	public static void race(int country, int level, int power)
+	{
+		launch();
+		Player.frame();
+		PlayerPrefs.SetInt("countrymap", country);
+		PlayerPrefs.SetInt("numlevel", level);
+		PlayerPrefs.SetInt("playerpower", power);
+		Application.LoadLevel("level");
+		for (int i = 0; i < 10 && (Application.loadedLevelName != "level" || gestion.cameraonbody == ""); i++)
+			Player.frame();
+	}
+
+	public static void run(string command)
+	{
+		host.command(command);
+	}
+
+	public static T find<T>(string path) where T : Component
+	{
+		return GameObject.Find(path).GetComponent<T>();
+	}
+
+	public static gestionscript gestion
+	{
+		get { return (gestionscript)Camera.main.GetComponent(typeof(gestionscript)); }
+	}
+
+	public static void noerrors()
+	{
+		Assert.Empty(Player.errors);
+	}
+}
