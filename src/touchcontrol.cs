@@ -195,6 +195,122 @@ public class touchcontrol : MonoBehaviour
 		TextMesh textMesh = (TextMesh) GameObject.Find("/guicamera/guifinish/shareonfacebook").GetComponent(typeof(TextMesh));
 		textMesh.text = "<size=40>f</size> already posted";
 	}
+
+	/// <summary>
+	/// Each frame the flags are cleared, then the clicks (touches on Android and iPhone) on the HUD
+	/// are read through the guicamera: gas and brake while held, the other buttons on the frame they
+	/// are pressed. It also runs the start, the tutorial steps, the end of the race and the
+	/// continue countdown. Nothing is read while the store is over the race.
+	/// </summary>
+	public void Update()
+	{
+		gasicone = false;
+		brakeicone = false;
+		nitroicone = false;
+		bonus1 = false;
+		bonus2 = false;
+		bonus3 = false;
+		bonus4 = false;
+		bonus5 = false;
+		pause = false;
+		buymoneyitem = false;
+		if (vgestionscript.moneycameraover == true)
+			return;
+		//---clic ou touch
+		nbrtouch = 0;
+		if (d == true) { nbrtouch = Input.touchCount; }
+		else {
+			if (Input.GetMouseButton(0)) { nbrtouch = 1; } }
+		for (int k = 0; k < nbrtouch; k++)
+		{
+			if (d == true) {
+				hit = Physics2D.Raycast(guicamera.camera.ScreenToWorldPoint(Input.GetTouch(k).position), Vector2.zero); }
+			else {
+				hit = Physics2D.Raycast(guicamera.camera.ScreenToWorldPoint(Input.mousePosition), Vector2.zero); }
+			touchname = string.Empty;
+			if (hit.collider != null)
+				touchname = hit.collider.name;
+			// gas and brake act as long as they are held.
+			if (touchname == "gas") gasicone = true;
+			if (touchname == "brake") brakeicone = true;
+			// The other buttons act once, on the frame the touch begins or the mouse goes down.
+			if (d == true) {
+				if (Input.GetTouch(k).phase != TouchPhase.Began) { continue; } }
+			else {
+				if (!Input.GetMouseButtonDown(0)) { continue; } }
+			// While a tutorial is shown, any press steps or closes it and does nothing else.
+			if (vgestionscript.tutoenplace == true)
+			{
+				if (GameObject.Find("/tutoplay(Clone)") != null) ((tutoplay)GameObject.Find("/tutoplay(Clone)").GetComponent(typeof(tutoplay))).passetuto = true;
+				if (GameObject.Find("/tutonitro(Clone)") != null) ((tutonitro)GameObject.Find("/tutonitro(Clone)").GetComponent(typeof(tutonitro))).passetuto = true;
+				if (GameObject.Find("/tutorespawn(Clone)") != null) ((tutorespawn)GameObject.Find("/tutorespawn(Clone)").GetComponent(typeof(tutorespawn))).passetuto = true;
+				if (GameObject.Find("/tuto" + vgestionscript.numlevel + "(Clone)") != null) ((tutopowerup)GameObject.Find("/tuto" + vgestionscript.numlevel + "(Clone)").GetComponent(typeof(tutopowerup))).passetuto = true;
+				continue;
+			}
+			if (touchname == "nitro") nitroicone = true;
+			if (touchname == "bonus1") bonus1 = true;
+			if (touchname == "bonus2") bonus2 = true;
+			if (touchname == "bonus3") bonus3 = true;
+			if (touchname == "bonus4") bonus4 = true;
+			if (touchname == "bonus5") bonus5 = true;
+			if (touchname == "pause") pause = true;
+			if (touchname == "buy") buymoneyitem = true;
+			// Level 1 of country 1 begins with the play tutorial; its last step starts the lights.
+			if (touchname == "start" && vgestionscript.modemove == "startaff")
+			{
+				setlocalx(guistart, -40);
+				if (vgestionscript.countrymap == 1 && vgestionscript.numlevel == 1)
+				{
+					Instantiate(Resources.Load("deco/tutoplay"), new Vector3(-1000, 0, -10), Quaternion.identity);
+					vgestionscript.tutoenplace = true;
+				}
+				else
+					vgestionscript.modemove = string.Empty;
+			}
+			if (touchname == "shareonfacebook")
+				GameObject.Find("/global(Clone)").SendMessage("shareimage", string.Empty);
+			if (touchname == "exit")
+				Application.LoadLevel("country");
+			if (touchname == "restart")
+				Application.LoadLevel("level");
+		}
+		// Once the player's lap passes maxlap, the top three finish; a worse place is offered a
+		// continue for 6 seconds.
+		if (vgestionscript.modemove == "move" && vgestionscript.lap > vgestionscript.maxlap)
+		{
+			if (vgestionscript.placeplayer <= 3)
+			{
+				vgestionscript.modemove = "finish";
+				setlocalx(guifinish, 0);
+				vgestionscript.grab = true;
+			}
+			else
+			{
+				vgestionscript.modemove = "continue";
+				vgestionscript.addmoneyitem = "continue";
+				setlocalx(guicontinue, 0);
+			}
+		}
+		if (vgestionscript.modemove == "continue")
+		{
+			tcontinue = tcontinue + Time.deltaTime;
+			if (tcontinue >= 6)
+			{
+				vgestionscript.modemove = "gameover";
+				setlocalx(guicontinue, -60);
+				setlocalx(guigameover, 0);
+			}
+			else
+				((TextMesh)guitimecontinue.GetComponent(typeof(TextMesh))).text = "" + (6 - Mathf.Floor(tcontinue));
+		}
+	}
+
+	private static void setlocalx(GameObject obj, float x)
+	{
+		Vector3 pos = obj.transform.localPosition;
+		pos.x = x;
+		obj.transform.localPosition = pos;
+	}
 	/// <summary>
 	/// Every lookup uses an absolute scene path, so renaming or reparenting any of these objects
 	/// breaks it. Find returns null for missing or inactive objects, and the GetComponent calls on
