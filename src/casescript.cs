@@ -15,6 +15,9 @@ public class casescript : MonoBehaviour {
 	public float lapsize;
 	public bool dobotnextlap= false;
 
+	void Start () {
+		lapsize = ((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).lapsize;
+	}
 	
 	// Update is called once per frame
 	void Update () {
