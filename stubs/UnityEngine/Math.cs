@@ -50,7 +50,9 @@ namespace UnityEngine
 
 		internal static Vector3 minus(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
 		internal static Vector3 scale(Vector3 a, Vector3 b) { return new Vector3(a.x * b.x, a.y * b.y, a.z * b.z); }
-		internal static Vector3 unscale(Vector3 a, Vector3 b) { return new Vector3(a.x / b.x, a.y / b.y, a.z / b.z); }
+		internal static Vector3 unscale(Vector3 a, Vector3 b) { return new Vector3(div(a.x, b.x), div(a.y, b.y), div(a.z, b.z)); }
+
+		static float div(float a, float b) { return b == 0 ? 0 : a / b; }
 
 		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}

@@ -113,10 +113,15 @@ namespace UnityEngine
 			return (g.tr.par == null ? "" : path(g.tr.par.go)) + "/" + g.name;
 		}
 
+		static Camera main;
+
+		/// <summary>The camera of the object named "Main Camera" (Unity's MainCamera tag).</summary>
 		internal static Camera maincamera()
 		{
+			if (main != null && main.go.name == "Main Camera") return main;
+			main = null;
 			foreach (GameObject g in objects())
-				if (g.name == "Main Camera" && g.camera != null) return g.camera;
+				if (g.name == "Main Camera" && g.camera != null) return main = g.camera;
 			return null;
 		}
 
