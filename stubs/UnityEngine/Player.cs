@@ -59,6 +59,7 @@ namespace UnityEngine
 
 		internal static void frame()
 		{
+			time += Time.step;
 			mousedown = mousebutton && !mousewas;
 			mousewas = mousebutton;
 			buttons.Clear();
@@ -76,7 +77,6 @@ namespace UnityEngine
 			foreach (Object o in destroys.ToList()) remove(o);
 			destroys.Clear();
 			if (pendingload != null) { string s = pendingload; pendingload = null; load(s); }
-			time += Time.step;
 		}
 
 		internal static void run(float seconds)
