@@ -20,6 +20,7 @@ namespace UnityEngine
 		internal static string level = "";
 		internal static string pendingload;
 		internal static float time;
+		static long frames;
 		internal static Vector3 mouseposition;
 		internal static bool mousebutton, mousedown, quit;
 		static bool mousewas;
@@ -40,6 +41,7 @@ namespace UnityEngine
 			Physics2D.reset();
 			Random.rng = new System.Random();
 			time = 0;
+			frames = 0;
 			mouseposition = Vector3.zero;
 			mousebutton = mousedown = mousewas = quit = false;
 			pendingload = null;
@@ -59,7 +61,7 @@ namespace UnityEngine
 
 		internal static void frame()
 		{
-			time += Time.step;
+			time = (float)(++frames * 0.02);
 			mousedown = mousebutton && !mousewas;
 			mousewas = mousebutton;
 			buttons.Clear();
