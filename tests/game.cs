@@ -35,6 +35,22 @@ static class game
 			Player.frame();
 	}
 
+	/// <summary>A race whose start has been pressed and whose lights have run: modemove "move".</summary>
+	public static gestionscript started(int country, int level, int power = 1)
+	{
+		race(country, level, power);
+		run("click start");
+		for (int i = 0; i < 400 && gestion.modemove != "move"; i++)
+			Player.frame();
+		return gestion;
+	}
+
+	/// <summary>The player's car (the root object with its moteur).</summary>
+	public static GameObject player
+	{
+		get { return gestion.voiture[gestion.startcarplace].objetvoiture; }
+	}
+
 	public static void run(string command)
 	{
 		host.command(command);

@@ -132,7 +132,7 @@ namespace UnityEngine
 			}
 			List<Collider2D> all = colliders();
 			List<Collider2D> statics = all.Where(c => !c.isTrigger && body(c) == null).ToList();
-			// Dynamic bodies are pushed up out of static solid colliders and lose their downward speed.
+			// Dynamic bodies are pushed up out of static solid colliders and lose their downward speed and spin.
 			foreach (Rigidbody2D r in bodies.Where(r => root(r) == r && !r.isKinematic))
 			{
 				float up = 0;
@@ -150,6 +150,7 @@ namespace UnityEngine
 				{
 					r.transform.position = r.transform.position + new Vector3(0, up, 0);
 					if (r.velocity.y < 0) r.velocity = new Vector2(r.velocity.x, 0);
+					r.angularVelocity = 0;
 				}
 			}
 			// A joint with its motor on spins its wheel; a spinning wheel on the ground drives its car.
