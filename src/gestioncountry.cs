@@ -166,6 +166,98 @@ public class gestioncountry : MonoBehaviour
         objectselectedcar.transform.name = "voitureencours";
         ((MeshRenderer) todounlockcar.GetComponent(typeof(MeshRenderer))).sortingOrder = 100;
         @global.newmusic = 0;
+        nbrmoney = PlayerPrefs.GetInt("nbrmoney");
+        nbrlife = PlayerPrefs.GetInt("nbrlife");
+        countrymap = PlayerPrefs.GetInt("countrymap");
+        // No country chosen (a first run, or level 11 just won): the map opens on the first
+        // country whose level 11 has no medal o, a or b yet.
+        for (int i = 1; i <= 10; i++)
+        {
+            if (countrymap == 0)
+            {
+                levelstattab = PlayerPrefs.GetString("country" + i).Split(";"[0]);
+                sublevelstattab = levelstattab[11].Split(","[0]);
+                if (sublevelstattab[2] != "o" && sublevelstattab[2] != "a" && sublevelstattab[2] != "b") countrymap = i;
+            }
+        }
+        // Record 0 of the country string is the country itself, records 1 to 11 its levels.
+        countrystattab = PlayerPrefs.GetString("country" + countrymap).Split(";"[0]);
+        subcountrystattab = countrystattab[0].Split(","[0]);
+        playerpower = PlayerPrefs.GetInt("playerpower");
+        if (playerpower == 0) playerpower = 1;
+    }
+
+    public virtual void Update()
+    {
+        // Lives: one back for each whole tempsattentelife seconds since startaddlife (seconds
+        // since 1 January 2015, as the race stamps it), up to 5.
+        if (nbrlife < 5)
+        {
+            timelife = (int) (Mathf.Floor((float) (System.DateTime.Now - new System.DateTime(2015, 1, 1, 0, 0, 0)).TotalSeconds) - PlayerPrefs.GetFloat("startaddlife"));
+            if (timelife >= @global.tempsattentelife)
+            {
+                nbrlife++;
+                PlayerPrefs.SetInt("nbrlife", nbrlife);
+                if (nbrlife == 5) PlayerPrefs.SetFloat("startaddlife", 0);
+                else PlayerPrefs.SetFloat("startaddlife", PlayerPrefs.GetFloat("startaddlife") + @global.tempsattentelife);
+            }
+        }
+        // No input on the map while the store is over it.
+        if (moneycameraover) return;
+        //---clic ou touch
+        nbrtouch = 0;
+        if (this.touchcontrol == true)
+            nbrtouch = Input.touchCount;
+        else
+            if (Input.GetMouseButtonDown(0)) nbrtouch = 1;
+        for (int k = 0; k < nbrtouch; k++)
+        {
+            if (this.touchcontrol == true)
+                hit = Physics2D.Raycast(Camera.main.camera.ScreenToWorldPoint(Input.GetTouch(k).position), Vector2.zero); else
+                hit = Physics2D.Raycast(Camera.main.camera.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
+            if (hit.collider != null)
+            {
+                if (this.touchcontrol)
+                    if (Input.GetTouch(k).phase != TouchPhase.Began)
+                    {
+                        continue;
+                    }
+                // A level is open when it is the first one or when the level before it has a medal.
+                for (int n = 1; n <= 11; n++)
+                {
+                    if (hit.collider.name == "levelbt" + n)
+                    {
+                        if (n > 1) sublevelstattab = countrystattab[n - 1].Split(","[0]);
+                        if (n == 1 || sublevelstattab[2] == "o" || sublevelstattab[2] == "a" || sublevelstattab[2] == "b")
+                        {
+                            PlayerPrefs.SetInt("countrymap", countrymap);
+                            PlayerPrefs.SetInt("numlevel", n);
+                            PlayerPrefs.SetInt("playerpower", playerpower);
+                            Application.LoadLevel("level");
+                        }
+                    }
+                }
+                // The padlock buys the country's power-5 car, at the price in field 10 of the
+                // country record. Too few coins open the store with the shortfall.
+                if (hit.collider.name == "cadenasbis")
+                {
+                    if (nbrmoney >= UnityScript.Lang.UnityBuiltins.parseInt(subcountrystattab[10]))
+                    {
+                        nbrmoney = nbrmoney - UnityScript.Lang.UnityBuiltins.parseInt(subcountrystattab[10]);
+                        subcountrystattab[9] = "oui";
+                        countrystattab[0] = string.Join(",", subcountrystattab);
+                        PlayerPrefs.SetString("country" + countrymap, string.Join(";", countrystattab));
+                        PlayerPrefs.SetInt("nbrmoney", nbrmoney);
+                        playerpower = 5;
+                    }
+                    else
+                    {
+                        neededmoney = UnityScript.Lang.UnityBuiltins.parseInt(subcountrystattab[10]) - nbrmoney;
+                        moneycameraover = true;
+                    }
+                }
+            }
+        }
     }
 
     public virtual void Main()
