@@ -91,7 +91,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void firstrunstartslevel1ofcountry1withpower1()
+	public void a_first_run_starts_level_1_of_country_1_with_power_1_and_not_a_closed_level()
 	{
 		tomap();
 		game.run("click levelbt2");
@@ -103,7 +103,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void afterlevel11themapoffersthenextcountry()
+	public void after_level_11_is_won_the_map_offers_the_next_country()
 	{
 		// As the race leaves it after a first top-three on level 11 (gestionscript.cs:969-972).
 		tomap(() => medal(1, 11, "o"));
@@ -117,7 +117,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void alevelopensonthemedalofthelevelbefore()
+	public void a_level_opens_on_a_medal_o_a_or_b_of_the_level_before_and_keeps_the_saved_power()
 	{
 		tomap(() => { medal(1, 1, "o"); medal(1, 2, "a"); medal(1, 3, "b"); PlayerPrefs.SetInt("playerpower", 3); });
 		game.run("click levelbt5");
@@ -132,7 +132,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void power5carboughtwithenoughcoins()
+	public void the_power_5_car_is_bought_with_enough_coins()
 	{
 		tomap(() => PlayerPrefs.SetInt("nbrmoney", 100));
 		game.run("click cadenasbis");
@@ -146,7 +146,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void power5carwithtoofewcoinsopensthestore()
+	public void the_power_5_car_with_too_few_coins_opens_the_store_over_the_map()
 	{
 		tomap();
 		game.run("click cadenasbis");
@@ -162,7 +162,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storeoffersthepacksbyshortfall()
+	public void the_store_offers_its_packs_by_shortfall()
 	{
 		tomap();
 		// country, coins, share pack used: France costs 59, Brasil 79, USA 359.
@@ -179,11 +179,12 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storeshowsnointernetuntilthebillingconnects()
+	public void the_store_shows_no_internet_until_the_billing_connects()
 	{
 		game.launch();
 		game.run("wait 5");
-		@global.globalready = false; // the store asks for no connection of its own before opening
+		// global not ready yet: the map's store asks for no connection until it opens
+		@global.globalready = false;
 		game.run("click play");
 		Player.frame();
 		Assert.DoesNotContain("store: connected", game.lines);
@@ -202,7 +203,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storeexitclosesitandgivesthemapback()
+	public void store_exit_closes_it_and_gives_the_map_back()
 	{
 		tomap();
 		game.run("click cadenasbis");
@@ -215,7 +216,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storepurchaseisrefusedunpaid()
+	public void a_store_purchase_is_refused_unpaid()
 	{
 		tomap();
 		game.run("click cadenasbis");
@@ -228,7 +229,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storecreditsapaidpackandcloses()
+	public void a_paid_pack_is_credited_saved_and_closes_the_store()
 	{
 		tomap();
 		// country, coins (a shortfall that offers the pack), pack, coins it gives.
@@ -253,7 +254,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storesharepackgives20once()
+	public void the_share_pack_gives_20_once()
 	{
 		game.launch();
 		game.run("wait 5");
@@ -273,7 +274,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void storeintherace()
+	public void the_store_in_the_race_opens_closes_and_credits()
 	{
 		tomap(() => PlayerPrefs.SetInt("nbrmoney", 0));
 		game.run("click levelbt1");
@@ -296,7 +297,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void livescomebackwithtime()
+	public void lives_come_back_with_time_up_to_5()
 	{
 		int wait = @global.tempsattentelife;
 		float stamp = 0;
