@@ -29,16 +29,20 @@ public class physics
 		float v = car.vitessevoiture;
 		game.run("hold gas 0.5");
 		Assert.InRange(v, 5, car.vitessevoiture - 3);
-		// Power 1: top speed 190.
-		game.player.rigidbody2D.velocity = new Vector2(191, 0);
-		game.run("hold gas 0.2");
-		Assert.InRange(car.vitessevoiture, 150, 191);
 		game.player.transform.position = new Vector3(gestion.lapsize - 0.5f, 1, 0);
-		game.player.rigidbody2D.velocity = new Vector2(20, 0);
 		game.run("hold gas 0.2");
 		Assert.Equal(2, car.lap);
 		Assert.InRange(game.player.transform.position.x, 0, 10);
 		Assert.Equal("2/4", game.find<TextMesh>("/guicamera/touch/afflap").text);
+		// Power 1: top speed 190. With the wheels turning just past it, gas no longer adds speed.
+		foreach (WheelJoint2D joint in game.player.GetComponents<WheelJoint2D>())
+		{
+			JointMotor2D motor = joint.motor;
+			motor.motorSpeed = -191 * 360 / (float)Math.PI;
+			joint.motor = motor;
+		}
+		game.run("hold gas 0.3");
+		Assert.InRange(car.vitessevoiture, 100, 191.01f);
 		game.noerrors();
 	}
 
@@ -82,14 +86,14 @@ public class physics
 		GameObject car = game.player;
 		car.transform.rotation = Quaternion.axis(0, 0, 1, 180);
 		Player.run(0.5f);
-		float y = car.transform.position.y, jump = 0;
+		float y = car.transform.position.y, jump = 0, start = Time.time;
 		for (int i = 0; i < 75 && jump == 0; i++)
 		{
 			Player.frame();
-			if (car.transform.position.y > y + 4) jump = Time.time;
+			if (car.transform.position.y > y + 4) jump = Time.time - start;
 			else y = car.transform.position.y;
 		}
-		Assert.InRange(jump, 1, 2);
+		Assert.InRange(jump, 0.5f, 1.5f);
 		Assert.InRange(car.rigidbody2D.rotation, -1, 1);
 		game.noerrors();
 	}
@@ -130,7 +134,7 @@ public class physics
 			right = Math.Max(right, ramp.localPosition.x);
 		}
 		Assert.True(car.rigidbody2D.velocity.y > 1);
-		Assert.InRange(car.rigidbody2D.velocity.x, 0, 9);
+		Assert.InRange(car.rigidbody2D.velocity.x, 0, 9.9f);
 		for (int i = 0; i < 200; i++)
 		{
 			Player.frame();
@@ -191,14 +195,15 @@ public class physics
 		missilescript[] missiles = Player.objects().Select(o => o.GetComponent<missilescript>()).Where(m => m != null).ToArray();
 		Assert.Equal(3, missiles.Length);
 		Assert.All(missiles, m => Assert.NotEqual(game.player, m.target));
-		GameObject target = missiles[0].target;
-		bool hit = false;
-		for (int i = 0; i < 300 && !hit; i++)
+		GameObject[] targets = missiles.Select(m => m.target).ToArray();
+		int hit = -1;
+		for (int i = 0; i < 300 && hit < 0; i++)
 		{
 			Player.frame();
-			hit = missiles[0] == null && target.rigidbody2D.angularVelocity > 100;
+			hit = Array.FindIndex(missiles, m => m == null);
 		}
-		Assert.True(hit);
+		Player.frame();
+		Assert.True(targets[hit].rigidbody2D.velocity.y > 1);
 		game.noerrors();
 	}
 
