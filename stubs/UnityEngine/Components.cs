@@ -83,7 +83,7 @@ namespace UnityEngine
 			return new Vector3(c.x + (position.x / Screen.width * 2 - 1) * w, c.y + (position.y / Screen.height * 2 - 1) * h, c.z + position.z);
 		}
 
-		public Vector3 WorldToScreenPoint(Vector3 position)
+		internal Vector3 WorldToScreenPoint(Vector3 position)
 		{
 			Vector3 c = transform.position;
 			float h = orthographicSize, w = h * Screen.width / Screen.height;

@@ -64,14 +64,14 @@ namespace UnityEngine
 		public float z;
 		public float w;
 
-		public Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
+		internal Quaternion(float x, float y, float z, float w) { this.x = x; this.y = y; this.z = z; this.w = w; }
 
 		public static Quaternion identity { get { return new Quaternion(0, 0, 0, 1); } }
 
 		internal static Quaternion euler(float xdeg, float ydeg, float zdeg)
 		{
 			// Unity applies z, then x, then y.
-			return axis(0, 1, 0, ydeg) * axis(1, 0, 0, xdeg) * axis(0, 0, 1, zdeg);
+			return mul(mul(axis(0, 1, 0, ydeg), axis(1, 0, 0, xdeg)), axis(0, 0, 1, zdeg));
 		}
 
 		internal static Quaternion axis(float ax, float ay, float az, float deg)
@@ -81,7 +81,7 @@ namespace UnityEngine
 			return new Quaternion(ax * s, ay * s, az * s, (float)Math.Cos(h));
 		}
 
-		public static Quaternion operator *(Quaternion a, Quaternion b)
+		internal static Quaternion mul(Quaternion a, Quaternion b)
 		{
 			return new Quaternion(
 				a.w * b.x + a.x * b.w + a.y * b.z - a.z * b.y,
@@ -92,7 +92,7 @@ namespace UnityEngine
 
 		internal Vector3 rotate(Vector3 v)
 		{
-			Quaternion r = this * new Quaternion(v.x, v.y, v.z, 0) * inverse;
+			Quaternion r = mul(mul(this, new Quaternion(v.x, v.y, v.z, 0)), inverse);
 			return new Vector3(r.x, r.y, r.z);
 		}
 

@@ -146,7 +146,7 @@ namespace UnityEngine
 		internal List<Transform> children = new List<Transform>();
 
 		public Vector3 localPosition { get { return lp; } set { lp = value; } }
-		public Quaternion localRotation { get { return lr; } set { lr = value.normalized; } }
+		internal Quaternion localRotation { get { return lr; } set { lr = value.normalized; } }
 		public Vector3 localScale { get { return ls; } set { ls = value; } }
 
 		public Vector3 position
@@ -157,8 +157,8 @@ namespace UnityEngine
 
 		public Quaternion rotation
 		{
-			get { return par == null ? lr : par.rotation * lr; }
-			set { lr = par == null ? value.normalized : par.rotation.inverse * value.normalized; }
+			get { return par == null ? lr : Quaternion.mul(par.rotation, lr); }
+			set { lr = par == null ? value.normalized : Quaternion.mul(par.rotation.inverse, value.normalized); }
 		}
 
 		internal Vector3 lossyScale { get { return par == null ? ls : Vector3.scale(par.lossyScale, ls); } }
@@ -198,7 +198,7 @@ namespace UnityEngine
 
 		public Vector3 TransformDirection(float x, float y, float z) { return TransformDirection(new Vector3(x, y, z)); }
 
-		public void Rotate(Vector3 eulerAngles) { localRotation = lr * Quaternion.euler(eulerAngles.x, eulerAngles.y, eulerAngles.z); }
+		public void Rotate(Vector3 eulerAngles) { localRotation = Quaternion.mul(lr, Quaternion.euler(eulerAngles.x, eulerAngles.y, eulerAngles.z)); }
 
 		public void Translate(Vector3 translation) { position = position + TransformDirection(translation); }
 

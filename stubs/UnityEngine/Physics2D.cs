@@ -124,7 +124,7 @@ namespace UnityEngine
 					r.velocity = new Vector2(r.velocity.x + r.force.x / m * dt, r.velocity.y + (gravity * r.gravityScale + r.force.y / m) * dt);
 					r.angularVelocity += r.torque / m * dt;
 					r.transform.position = r.transform.position + (Vector3)r.velocity * dt;
-					r.transform.localRotation = Quaternion.axis(0, 0, 1, r.angularVelocity * dt) * r.transform.lr;
+					r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, r.angularVelocity * dt), r.transform.lr);
 				}
 				r.target = null;
 				r.force = Vector2.zero;
@@ -161,7 +161,7 @@ namespace UnityEngine
 					if (!j.useMotor || wheel == null || wheel.destroyed) continue;
 					float speed = j.motor.motorSpeed;
 					wheel.angularVelocity = speed;
-					wheel.transform.localRotation = Quaternion.axis(0, 0, 1, speed * dt) * wheel.transform.lr;
+					wheel.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, speed * dt), wheel.transform.lr);
 					foreach (Collider2D c in wheel.go.GetComponents<Collider2D>())
 					{
 						if (c.isTrigger || !c.enabled) continue;
