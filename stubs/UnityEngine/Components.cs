@@ -59,9 +59,9 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		internal int width, height, grabs, applies;
+		internal int grabs, applies;
 
-		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipmap) { }
 
 		/// <summary>Records that a frame was grabbed; there are no pixels here.</summary>
 		public void ReadPixels(Rect source, int destX, int destY) { grabs++; }
