@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 
 public static class host
@@ -60,10 +61,20 @@ public static class host
 		return d;
 	}
 
+	// Played from standard input, the save is kept in this file between runs, as a device keeps it:
+	// one line a key (int, float or string, the key, the value, split by tabs). A command file runs
+	// from a fresh install and leaves the file alone.
+	public const string savefile = "save.txt";
+
 	public static int Main(string[] args)
 	{
 		TextReader input = args.Length > 0 ? new StreamReader(args[0]) : Console.In;
-		Player.boot("titre");
+		Dictionary<string, object> save = new Dictionary<string, object>();
+		if (args.Length == 0 && File.Exists(savefile))
+			foreach (string[] p in Array.ConvertAll(File.ReadAllLines(savefile), l => l.Split('\t', 3)))
+				save[p[1]] = p[0] == "int" ? int.Parse(p[2], CultureInfo.InvariantCulture)
+					: p[0] == "float" ? float.Parse(p[2], CultureInfo.InvariantCulture) : (object)p[2];
+		Player.boot("titre", save);
 		string line;
 		while (!Player.quit && (line = input.ReadLine()) != null)
 		{
@@ -72,6 +83,10 @@ public static class host
 			Player.output("> " + line);
 			command(line);
 		}
+		// The program ends (Application.Quit, or no more commands): the save is written.
+		if (args.Length == 0)
+			File.WriteAllLines(savefile, PlayerPrefs.all().Select(kv => (kv.Value is int ? "int" : kv.Value is float ? "float" : "string")
+				+ "\t" + kv.Key + "\t" + Convert.ToString(kv.Value, CultureInfo.InvariantCulture)));
 		return Player.errors.Count == 0 ? 0 : 1;
 	}
 }

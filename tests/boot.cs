@@ -1,3 +1,5 @@
+using System;
+using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -41,6 +43,27 @@ public class boot
 		Assert.Equal("kept", PlayerPrefs.GetString("country1"));
 		Assert.StartsWith("Australia,bleu,rouge,,D,wagon,non,non,non,non,129;1,,n,25,5,10", PlayerPrefs.GetString("country4"));
 		Assert.Equal(0, PlayerPrefs.GetFloat("startaddlife"));
+	}
+
+	[Fact]
+	public void the_host_keeps_the_save_between_launches()
+	{
+		File.Delete(host.savefile);
+		// A first run from standard input: the sample session ends level 1 with a medal.
+		game.reset();
+		Console.SetIn(new StreamReader(Path.Combine(AppContext.BaseDirectory, "../../../../example/session.txt")));
+		Assert.Equal(0, host.Main(new string[0]));
+		string medal = PlayerPrefs.GetString("country1").Split(';')[1].Split(',')[2];
+		int coins = PlayerPrefs.GetInt("nbrmoney");
+		Assert.Contains(medal, new[] { "o", "a", "b" });
+		// The next launch reads the file before the title: the save is kept, not seeded again.
+		game.reset();
+		Console.SetIn(new StringReader("wait 1"));
+		host.Main(new string[0]);
+		File.Delete(host.savefile);
+		Assert.Equal(medal, PlayerPrefs.GetString("country1").Split(';')[1].Split(',')[2]);
+		Assert.Equal(coins, PlayerPrefs.GetInt("nbrmoney"));
+		game.noerrors();
 	}
 
 	[Fact]

@@ -14,13 +14,19 @@ static class game
 
 	public static void launch(string scene = "titre")
 	{
+		reset();
+		Player.boot(scene);
+	}
+
+	/// <summary>The game's statics as a new process has them, and the output kept in lines.</summary>
+	public static void reset()
+	{
 		@global.idatacar = 0;
 		@global.globalready = true;
 		@global.facebookconnect = false;
 		@global.newmusic = 0;
 		lines = new List<string>();
 		Player.output = lines.Add;
-		Player.boot(scene);
 	}
 
 	public static void race(int country, int level, int power)

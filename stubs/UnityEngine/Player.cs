@@ -26,8 +26,8 @@ namespace UnityEngine
 		static bool mousewas;
 		static Layout layout;
 
-		/// <summary>A fresh install: no objects, no saves, time 0; then the scene is loaded.</summary>
-		internal static void boot(string scene = "titre")
+		/// <summary>A launch: no objects, time 0, the save given (none for a fresh install); then the scene is loaded.</summary>
+		internal static void boot(string scene = "titre", Dictionary<string, object> save = null)
 		{
 			layout = layout ?? Layout.read(System.IO.Path.Combine(AppContext.BaseDirectory, "scenes.txt"));
 			foreach (GameObject g in roots.ToList()) forget(g);
@@ -37,7 +37,7 @@ namespace UnityEngine
 			resources.Clear();
 			buttons.Clear();
 			errors = new List<string>();
-			PlayerPrefs.saved.Clear();
+			PlayerPrefs.saved = save ?? new Dictionary<string, object>();
 			Physics2D.reset();
 			Random.rng = new System.Random();
 			time = 0;

@@ -58,7 +58,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Saves in memory for the run: each run is a fresh install.</summary>
+	/// <summary>Saves in memory; the host keeps them between its runs, as a device does.</summary>
 	public static class PlayerPrefs
 	{
 		internal static Dictionary<string, object> saved = new Dictionary<string, object>();
