@@ -155,15 +155,6 @@ public class gestioncountry : MonoBehaviour
     {
         platforme = string.Empty + Application.platform;
         if (platforme == "Android" || platforme == "IPhonePlayer") touchcontrol = true;
-        // Always loads the bmw-x5m prefab as the displayed car. It relies on selectedcar already
-        // being found in Main.
-        objectselectedcar = (GameObject) Instantiate(Resources.Load(string.Concat("voitures", "/bmw-x5m")), selectedcar.transform.position, Quaternion.identity);
-        ((moteur) objectselectedcar.GetComponent(typeof(moteur))).enabled = false;
-        objectselectedcar.transform.parent = selectedcar.transform;
-        // Lowers the car to y = -0.5 under its holder, while keeping its x and z.
-        objectselectedcar.transform.position = new Vector3(objectselectedcar.transform.position.x, y: -0.5f, z: objectselectedcar.transform.position.z);
-        // Renamed so other code can find the displayed car by a fixed name.
-        objectselectedcar.transform.name = "voitureencours";
         ((MeshRenderer) todounlockcar.GetComponent(typeof(MeshRenderer))).sortingOrder = 100;
         @global.newmusic = 0;
         nbrmoney = PlayerPrefs.GetInt("nbrmoney");
@@ -180,11 +171,10 @@ public class gestioncountry : MonoBehaviour
                 if (sublevelstattab[2] != "o" && sublevelstattab[2] != "a" && sublevelstattab[2] != "b") countrymap = i;
             }
         }
-        // Record 0 of the country string is the country itself, records 1 to 11 its levels.
-        countrystattab = PlayerPrefs.GetString("country" + countrymap).Split(";"[0]);
-        subcountrystattab = countrystattab[0].Split(","[0]);
-        playerpower = PlayerPrefs.GetInt("playerpower");
-        if (playerpower == 0) playerpower = 1;
+        // The map opens on the car of the saved playerpower; Update loads the country and shows it.
+        iobjectselectedcar = PlayerPrefs.GetInt("playerpower");
+        if (iobjectselectedcar == 0) iobjectselectedcar = 1;
+        changecountry = "oui";
     }
 
     public virtual void Update()
@@ -201,6 +191,55 @@ public class gestioncountry : MonoBehaviour
                 if (nbrlife == 5) PlayerPrefs.SetFloat("startaddlife", 0);
                 else PlayerPrefs.SetFloat("startaddlife", PlayerPrefs.GetFloat("startaddlife") + @global.tempsattentelife);
             }
+        }
+        // The coins, the lives and, under 5, the time left to the next one (timelife may still
+        // count lives given back above).
+        ((TextMesh) affmoney.GetComponent(typeof(TextMesh))).text = "" + nbrmoney;
+        ((TextMesh) affmoneybis.GetComponent(typeof(TextMesh))).text = "" + nbrmoney;
+        ((TextMesh) afflife.GetComponent(typeof(TextMesh))).text = "" + nbrlife;
+        ((TextMesh) afftimelife.GetComponent(typeof(TextMesh))).text = nbrlife < 5 ? String.Format("{0:00}:{1:00}", (@global.tempsattentelife - timelife % @global.tempsattentelife) / 60, (@global.tempsattentelife - timelife % @global.tempsattentelife) % 60) : string.Empty;
+        ((TextMesh) afftimelifebis.GetComponent(typeof(TextMesh))).text = ((TextMesh) afftimelife.GetComponent(typeof(TextMesh))).text;
+        // A country shown (at the start or by its arrows): its records, its name and how each of
+        // its locked cars is won, the level whose newcar reward is that car's datacar index
+        // (power + (countrymap - 1) * 5, as the race gives it) or the power-5 price. playerpower
+        // starts again from the power-1 car, the shown car being checked next.
+        if (changecountry != string.Empty)
+        {
+            // Record 0 of the country string is the country itself, records 1 to 11 its levels.
+            countrystattab = PlayerPrefs.GetString("country" + countrymap).Split(";"[0]);
+            subcountrystattab = countrystattab[0].Split(","[0]);
+            ((TextMesh) selectcountry.GetComponent(typeof(TextMesh))).text = subcountrystattab[0];
+            for (int p = 2; p <= 5; p++)
+            {
+                todounlockcartab[p] = p == 5 ? "Buy for " + subcountrystattab[10] + " coins" : string.Empty;
+                for (int n = 1; n <= 11; n++)
+                {
+                    sublevelstattab = countrystattab[n].Split(","[0]);
+                    if (sublevelstattab[11] == "newcar" && sublevelstattab[12] == "" + (p + countrymap * 5 - 5)) todounlockcartab[p] = "Win level " + n;
+                }
+            }
+            playerpower = 1;
+            changecar = "oui";
+            changecountry = string.Empty;
+        }
+        // The shown car: the country's car (category in field 4) of power iobjectselectedcar. The
+        // power-1 car, or one whose unlock flag (fields 6 to 9) is "oui", becomes playerpower; a
+        // locked one shows the padlock (local x 0 shown, 20 hidden) and how it is won.
+        if (changecar != string.Empty)
+        {
+            if (objectselectedcar != null) Destroy(objectselectedcar);
+            for (int i = 0; i < @global.datacar.Length; i++)
+                if (@global.datacar[i].categorie == subcountrystattab[4] && @global.datacar[i].power == iobjectselectedcar) objectselectedcar = (GameObject) Instantiate(Resources.Load(string.Concat("voitures/", @global.datacar[i].ressource)), selectedcar.transform.position, Quaternion.identity);
+            ((moteur) objectselectedcar.GetComponent(typeof(moteur))).enabled = false;
+            objectselectedcar.transform.parent = selectedcar.transform;
+            // Lowers the car to y = -0.5 under its holder, while keeping its x and z.
+            objectselectedcar.transform.position = new Vector3(objectselectedcar.transform.position.x, y: -0.5f, z: objectselectedcar.transform.position.z);
+            // Renamed so other code can find the displayed car by a fixed name.
+            objectselectedcar.transform.name = "voitureencours";
+            if (iobjectselectedcar == 1 || subcountrystattab[iobjectselectedcar + 4] == "oui") playerpower = iobjectselectedcar;
+            cadenasbis.transform.localPosition = new Vector3(x: playerpower == iobjectselectedcar ? 20 : 0, y: cadenasbis.transform.localPosition.y, z: cadenasbis.transform.localPosition.z);
+            ((TextMesh) todounlockcar.GetComponent(typeof(TextMesh))).text = todounlockcartab[iobjectselectedcar];
+            changecar = string.Empty;
         }
         // No input on the map while the store is over it.
         if (moneycameraover) return;
@@ -237,9 +276,33 @@ public class gestioncountry : MonoBehaviour
                         }
                     }
                 }
-                // The padlock buys the country's power-5 car, at the price in field 10 of the
-                // country record. Too few coins open the store with the shortfall.
-                if (hit.collider.name == "cadenasbis")
+                // The car arrows step through the country's five cars.
+                if (hit.collider.name == "flechegauche" && iobjectselectedcar > 1)
+                {
+                    iobjectselectedcar--;
+                    changecar = "oui";
+                }
+                if (hit.collider.name == "flechedroite" && iobjectselectedcar < 5)
+                {
+                    iobjectselectedcar++;
+                    changecar = "oui";
+                }
+                // The country arrows: up to the next country, down to the one before, when it is
+                // open (country 1, or the one before it has a medal on level 11).
+                if ((hit.collider.name == "flechehaut" && countrymap < 10) || (hit.collider.name == "flechebas" && countrymap > 1))
+                {
+                    int c = hit.collider.name == "flechehaut" ? countrymap + 1 : countrymap - 1;
+                    if (c > 1) sublevelstattab = PlayerPrefs.GetString("country" + (c - 1)).Split(";"[0])[11].Split(","[0]);
+                    if (c == 1 || sublevelstattab[2] == "o" || sublevelstattab[2] == "a" || sublevelstattab[2] == "b")
+                    {
+                        countrymap = c;
+                        changecountry = "oui";
+                    }
+                }
+                // The padlock (shown over a locked car only) buys the country's power-5 car, at the
+                // price in field 10 of the country record. Too few coins open the store with the
+                // shortfall.
+                if (hit.collider.name == "cadenasbis" && iobjectselectedcar == 5)
                 {
                     if (nbrmoney >= UnityScript.Lang.UnityBuiltins.parseInt(subcountrystattab[10]))
                     {
@@ -248,7 +311,7 @@ public class gestioncountry : MonoBehaviour
                         countrystattab[0] = string.Join(",", subcountrystattab);
                         PlayerPrefs.SetString("country" + countrymap, string.Join(";", countrystattab));
                         PlayerPrefs.SetInt("nbrmoney", nbrmoney);
-                        playerpower = 5;
+                        changecar = "oui";
                     }
                     else
                     {

@@ -54,14 +54,20 @@ public class map : IDisposable
 		return Mathf.Floor((float)(DateTime.Now - new DateTime(2015, 1, 1, 0, 0, 0)).TotalSeconds);
 	}
 
-	// Field 2 (the medal) of level record LEVEL of country C; record 0 is the country.
-	static void medal(int c, int level, string letter)
+	// Field F of record R of country C; record 0 is the country, 1 to 11 its levels.
+	static void set(int c, int r, int f, string value)
 	{
 		string[] records = PlayerPrefs.GetString("country" + c).Split(';');
-		string[] fields = records[level].Split(',');
-		fields[2] = letter;
-		records[level] = string.Join(",", fields);
+		string[] fields = records[r].Split(',');
+		fields[f] = value;
+		records[r] = string.Join(",", fields);
 		PlayerPrefs.SetString("country" + c, string.Join(";", records));
+	}
+
+	// Field 2 (the medal) of level record LEVEL of country C.
+	static void medal(int c, int level, string letter)
+	{
+		set(c, level, 2, letter);
 	}
 
 	static string[] header(int c)
@@ -72,6 +78,18 @@ public class map : IDisposable
 	static Vector3 at(string path)
 	{
 		return GameObject.Find(path).transform.localPosition;
+	}
+
+	static string text(string path)
+	{
+		return game.find<TextMesh>(path).text;
+	}
+
+	// The map opens on the saved playerpower's car (none: power 1); the arrow steps to power 5.
+	static void padlock()
+	{
+		for (int i = 0; i < 4; i++) game.run("click flechedroite");
+		game.run("click cadenasbis");
 	}
 
 	// The packs on offer, left to right.
@@ -103,6 +121,42 @@ public class map : IDisposable
 	}
 
 	[Fact]
+	public void the_map_shows_coins_lives_and_country_and_its_arrows_choose_the_car_and_an_open_country()
+	{
+		int wait = @global.tempsattentelife;
+		tomap(() => { PlayerPrefs.SetInt("nbrlife", 3); PlayerPrefs.SetFloat("startaddlife", now() - 640); set(1, 0, 6, "oui"); });
+		Assert.Equal("20", text("/levelmap/affmoney"));
+		Assert.Equal("20", text("/levelmap/affmoney/affmoneybis"));
+		Assert.Equal("3", text("/levelmap/afflife"));
+		string[] left = text("/levelmap/afflife/afftimelife").Split(':');
+		Assert.InRange(int.Parse(left[0]) * 60 + int.Parse(left[1]), wait - 640 - 32, wait - 640 + 32);
+		Assert.Equal(text("/levelmap/afflife/afftimelife"), text("/levelmap/afflife/afftimelifebis"));
+		Assert.Equal("France", text("/selectcountry"));
+		// Power 2 is unlocked: no padlock, and the race takes it. Power 3 is won on level 4.
+		game.run("click flechedroite");
+		Assert.Equal(20, at("/selectedcar/cadenasbis").x);
+		Assert.Equal(2, country.playerpower);
+		game.run("click flechedroite");
+		Assert.Equal(0, at("/selectedcar/cadenasbis").x);
+		Assert.Equal("Win level 4", text("/selectedcar/cadenasbis/todounlockcar"));
+		Assert.Equal(2, country.playerpower);
+		// Brasil is closed until level 11 of France has a medal.
+		game.run("click flechehaut");
+		Assert.Equal("France", text("/selectcountry"));
+		medal(1, 11, "b");
+		game.run("click flechehaut");
+		Assert.Equal("Brasil", text("/selectcountry"));
+		Assert.Equal("Win level 5", text("/selectedcar/cadenasbis/todounlockcar"));
+		Assert.Equal(1, country.playerpower);
+		game.run("click flechebas");
+		game.run("click flechegauche");
+		Assert.Equal(1, GameObject.Find("/selectedcar").transform.Cast<Transform>().Count(t => t.name == "voitureencours"));
+		game.run("click levelbt1");
+		started(1, 1, 2);
+		game.noerrors();
+	}
+
+	[Fact]
 	public void after_level_11_is_won_the_map_offers_the_next_country()
 	{
 		// As the race leaves it after a first top-three on level 11 (gestionscript.cs:969-972).
@@ -119,7 +173,7 @@ public class map : IDisposable
 	[Fact]
 	public void a_level_opens_on_a_medal_o_a_or_b_of_the_level_before_and_keeps_the_saved_power()
 	{
-		tomap(() => { medal(1, 1, "o"); medal(1, 2, "a"); medal(1, 3, "b"); PlayerPrefs.SetInt("playerpower", 3); });
+		tomap(() => { medal(1, 1, "o"); medal(1, 2, "a"); medal(1, 3, "b"); PlayerPrefs.SetInt("playerpower", 3); set(1, 0, 7, "oui"); });
 		game.run("click levelbt5");
 		Assert.Equal("country", Application.loadedLevelName);
 		for (int n = 4; n >= 2; n--)
@@ -132,14 +186,29 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void the_power_5_car_is_bought_with_enough_coins()
+	public void the_padlock_buys_the_locked_power_5_car_once_and_nothing_else()
 	{
 		tomap(() => PlayerPrefs.SetInt("nbrmoney", 100));
+		// Over the locked power-2 car it does nothing.
+		game.run("click flechedroite");
+		game.run("click cadenasbis");
+		Assert.Equal(100, PlayerPrefs.GetInt("nbrmoney"));
+		Assert.False(country.moneycameraover);
+		for (int i = 0; i < 3; i++) game.run("click flechedroite");
+		Assert.Equal("Buy for 59 coins", text("/selectedcar/cadenasbis/todounlockcar"));
+		Vector3 point = Player.screenpoint("cadenasbis").Value;
 		game.run("click cadenasbis");
 		Assert.Equal(41, PlayerPrefs.GetInt("nbrmoney"));
 		Assert.Equal("oui", header(1)[9]);
 		Assert.Equal("France,rouge,bleu,,A,GT Perf.,non,non,non,oui,59", string.Join(",", header(1)));
 		Assert.False(country.moneycameraover);
+		// A second press where the padlock was charges nothing.
+		Player.mouseposition = point;
+		Player.mousebutton = true;
+		Player.frame();
+		Player.mousebutton = false;
+		Player.frame();
+		Assert.Equal(41, PlayerPrefs.GetInt("nbrmoney"));
 		game.run("click levelbt1");
 		started(1, 1, 5);
 		game.noerrors();
@@ -149,7 +218,7 @@ public class map : IDisposable
 	public void the_power_5_car_with_too_few_coins_opens_the_store_over_the_map()
 	{
 		tomap();
-		game.run("click cadenasbis");
+		padlock();
 		Assert.Equal(0, at(store).y);
 		Assert.Equal(39, country.neededmoney);
 		Assert.Equal("xs s m l", offer());
@@ -172,7 +241,7 @@ public class map : IDisposable
 		foreach (var c in cases)
 		{
 			reload(() => prefs(c.Item1, c.Item2, c.Item3));
-			game.run("click cadenasbis");
+			padlock();
 			Assert.Equal(c.Item4, offer());
 		}
 		game.noerrors();
@@ -185,6 +254,7 @@ public class map : IDisposable
 		game.run("wait 5");
 		// global not ready yet: the map's store asks for no connection until it opens
 		@global.globalready = false;
+		PlayerPrefs.SetInt("playerpower", 5);
 		game.run("click play");
 		Player.frame();
 		Assert.DoesNotContain("store: connected", game.lines);
@@ -206,7 +276,7 @@ public class map : IDisposable
 	public void store_exit_closes_it_and_gives_the_map_back()
 	{
 		tomap();
-		game.run("click cadenasbis");
+		padlock();
 		game.run("click " + store + "/exit");
 		Assert.False(country.moneycameraover);
 		Assert.Equal(-10, at(store).y);
@@ -219,7 +289,7 @@ public class map : IDisposable
 	public void a_store_purchase_is_refused_unpaid()
 	{
 		tomap();
-		game.run("click cadenasbis");
+		padlock();
 		game.run("wait 1.1");
 		game.run("click " + store + "/items/xs_coins_pack");
 		Assert.Contains("store: xs_coins_pack not paid, nothing credited", game.lines);
@@ -239,7 +309,7 @@ public class map : IDisposable
 		foreach (var c in cases)
 		{
 			reload(() => prefs(c.Item1, c.Item2));
-			game.run("click cadenasbis");
+			padlock();
 			storebilling.paid = true;
 			// Presses in the first second after opening do nothing.
 			game.run("click " + store + "/items/" + c.Item3 + "_coins_pack");
@@ -262,13 +332,13 @@ public class map : IDisposable
 		PlayerPrefs.SetInt("nbrmoney", 39);
 		game.run("click play");
 		Player.frame();
-		game.run("click cadenasbis");
+		padlock();
 		game.run("wait 1.1");
 		game.run("click " + store + "/items/facebookpost_coins_pack");
 		Assert.Equal(59, PlayerPrefs.GetInt("nbrmoney"));
 		Assert.Equal(-10, at(store).y);
 		reload(() => PlayerPrefs.SetInt("nbrmoney", 39));
-		game.run("click cadenasbis");
+		padlock();
 		Assert.Equal("xs s m l", offer());
 		game.noerrors();
 	}
