@@ -161,7 +161,7 @@ public class gestioncountry : MonoBehaviour
         nbrlife = PlayerPrefs.GetInt("nbrlife");
         countrymap = PlayerPrefs.GetInt("countrymap");
         // No country chosen (a first run, or level 11 just won): the map opens on the first
-        // country whose level 11 has no medal o, a or b yet.
+        // country whose level 11 has no medal o, a or b yet, or on the last when all have one.
         for (int i = 1; i <= 10; i++)
         {
             if (countrymap == 0)
@@ -171,6 +171,7 @@ public class gestioncountry : MonoBehaviour
                 if (sublevelstattab[2] != "o" && sublevelstattab[2] != "a" && sublevelstattab[2] != "b") countrymap = i;
             }
         }
+        if (countrymap == 0) countrymap = 10;
         // The map opens on the car of the saved playerpower; Update loads the country and shows it.
         iobjectselectedcar = PlayerPrefs.GetInt("playerpower");
         if (iobjectselectedcar == 0) iobjectselectedcar = 1;

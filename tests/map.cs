@@ -157,7 +157,7 @@ public class map : IDisposable
 	}
 
 	[Fact]
-	public void after_level_11_is_won_the_map_offers_the_next_country()
+	public void after_level_11_is_won_the_map_offers_the_next_country_or_the_last_when_all_are_won()
 	{
 		// As the race leaves it after a first top-three on level 11 (gestionscript.cs:969-972).
 		tomap(() => medal(1, 11, "o"));
@@ -167,6 +167,9 @@ public class map : IDisposable
 		reload(() => { PlayerPrefs.SetInt("countrymap", 0); medal(2, 11, "b"); medal(3, 11, "a"); });
 		game.run("click levelbt1");
 		started(4, 1, 1);
+		reload(() => { PlayerPrefs.SetInt("countrymap", 0); for (int c = 4; c <= 10; c++) medal(c, 11, "o"); });
+		game.run("click levelbt1");
+		started(10, 1, 1);
 		game.noerrors();
 	}
 
