@@ -377,8 +377,8 @@ public class map : IDisposable
 		tomap(() => { PlayerPrefs.SetInt("nbrlife", 1); stamp = now() - 2 * wait - 600; PlayerPrefs.SetFloat("startaddlife", stamp); });
 		game.run("wait 0.1");
 		Assert.Equal(3, PlayerPrefs.GetInt("nbrlife"));
-		// startaddlife moves on by the time given (a float: ~128 s precision).
-		Assert.InRange(PlayerPrefs.GetFloat("startaddlife") - stamp, 2 * wait - 128, 2 * wait + 128);
+		// startaddlife moves on by the time given (a float of today's seconds since 2015 steps by 32 s).
+		Assert.InRange(PlayerPrefs.GetFloat("startaddlife") - stamp, 2 * wait - 32, 2 * wait + 32);
 		// Not past 5, and at 5 no refill runs.
 		reload(() => { PlayerPrefs.SetInt("nbrlife", 4); PlayerPrefs.SetFloat("startaddlife", now() - 3 * wait - 600); });
 		game.run("wait 0.1");
