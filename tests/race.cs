@@ -13,6 +13,8 @@ public class race
 	static string text(string path) { return game.find<TextMesh>(path).text; }
 	static string[] record(int level) { return PlayerPrefs.GetString("country1").Split(';')[level].Split(','); }
 	static int count(string name) { return Player.objects().Count(o => o.name == name); }
+	// Seconds since 1 January 2015, as the game stamps startaddlife.
+	static float now { get { return (float)(System.DateTime.Now - new System.DateTime(2015, 1, 1)).TotalSeconds; } }
 
 	// Loads the level again, so that the save changed by the test is read at the race's setup.
 	static void again()
@@ -183,12 +185,15 @@ public class race
 		Assert.Equal(4, g.nbrnitro);
 		Assert.Equal(12, PlayerPrefs.GetInt("nbrmoney"));
 		PlayerPrefs.SetInt("nbrlife", 0);
+		PlayerPrefs.SetFloat("startaddlife", now);
 		PlayerPrefs.SetInt("nbrmoney", 20);
 		again();
 		Assert.Equal("nolife", g.modemove);
-		game.run("click start");
-		Assert.Equal("nolife", g.modemove);
-		game.run("click buy");
+		game.run("click guinolife/exit");
+		Assert.Equal("country", Application.loadedLevelName);
+		Assert.Equal(0, PlayerPrefs.GetInt("nbrlife"));
+		again();
+		game.run("click guinolife/buy");
 		Assert.Equal("startaff", g.modemove);
 		Assert.Equal(2, PlayerPrefs.GetInt("nbrmoney"));
 		Assert.Equal(4, PlayerPrefs.GetInt("nbrlife"));
