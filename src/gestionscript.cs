@@ -531,9 +531,9 @@ public class gestionscript : MonoBehaviour{
 					this.guibuybonusfond.renderer.material.SetTextureOffset("_MainTex", new Vector2(this.tguifond, 0));
 				}
 				
-				// The pause button toggles pause. It is ignored before the start sequence
-				// ("startaff" or empty) and during the continue countdown.
-				if((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).pause == pe) && (this.modemove != "pause") && (this.modemove != string.Empty) && (this.modemove != "startaff") && (this.modemove != "continue")) {
+				// The pause button toggles pause. It pauses only a running race ("move"): not
+				// before the start, nor under the no-life, continue, finish or game-over panel.
+				if((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).pause == pe) && (this.modemove == "move")) {
 					this.modemove = "pause";
 					setlocalx(this.guipause, 0);
 				}

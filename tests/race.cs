@@ -189,6 +189,9 @@ public class race
 		PlayerPrefs.SetInt("nbrmoney", 20);
 		again();
 		Assert.Equal("nolife", g.modemove);
+		game.run("click pause");
+		Assert.Equal("nolife", g.modemove);
+		Assert.Equal(-20, x("/guicamera/guipause"));
 		game.run("click guinolife/exit");
 		Assert.Equal("country", Application.loadedLevelName);
 		Assert.Equal(0, PlayerPrefs.GetInt("nbrlife"));
@@ -210,6 +213,9 @@ public class race
 		end(0);
 		Assert.Equal("finish", g.modemove);
 		Assert.Equal(0, x("/guicamera/guifinish"));
+		game.run("click pause");
+		Assert.Equal("finish", g.modemove);
+		Assert.Equal(-20, x("/guicamera/guipause"));
 		game.run("wait 0.1");
 		Assert.Equal(1, g.texstart.grabs);
 		Assert.Same(g.texstart, game.find<MeshRenderer>("/guicamera/guifinish/shareonfacebook/screenshot").material.mainTexture);
