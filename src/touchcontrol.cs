@@ -238,13 +238,14 @@ public class touchcontrol : MonoBehaviour
 				if (Input.GetTouch(k).phase != TouchPhase.Began) { continue; } }
 			else {
 				if (!Input.GetMouseButtonDown(0)) { continue; } }
-			// While a tutorial is shown, any press steps or closes it.
+			// While a tutorial is shown, any press steps or closes it, and does nothing else.
 			if (vgestionscript.tutoenplace == true)
 			{
 				if (GameObject.Find("/tutoplay(Clone)") != null) ((tutoplay)GameObject.Find("/tutoplay(Clone)").GetComponent(typeof(tutoplay))).passetuto = true;
 				if (GameObject.Find("/tutonitro(Clone)") != null) ((tutonitro)GameObject.Find("/tutonitro(Clone)").GetComponent(typeof(tutonitro))).passetuto = true;
 				if (GameObject.Find("/tutorespawn(Clone)") != null) ((tutorespawn)GameObject.Find("/tutorespawn(Clone)").GetComponent(typeof(tutorespawn))).passetuto = true;
 				if (GameObject.Find("/tuto" + vgestionscript.numlevel + "(Clone)") != null) ((tutopowerup)GameObject.Find("/tuto" + vgestionscript.numlevel + "(Clone)").GetComponent(typeof(tutopowerup))).passetuto = true;
+				continue;
 			}
 			if (touchname == "nitro") nitroicone = true;
 			if (touchname == "bonus1") bonus1 = true;

@@ -344,9 +344,10 @@ public class race
 		game.run("wait 6");
 		Assert.Equal("pause", g.modemove);
 		Assert.NotNull(GameObject.Find("/tuto3(Clone)"));
-		game.run("click gas");
+		game.run("click nitro");
 		Assert.Null(GameObject.Find("/tuto3(Clone)"));
 		Assert.Equal("move", g.modemove);
+		Assert.Equal(4, g.nbrnitro);
 		game.race(1, 2, 1);
 		go();
 		g.notusednitro = 6;
