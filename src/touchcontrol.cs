@@ -200,7 +200,8 @@ public class touchcontrol : MonoBehaviour
 	/// Each frame the flags are cleared, then the clicks (touches on Android and iPhone) on the HUD
 	/// are read through the guicamera: gas and brake while held, the other buttons on the frame they
 	/// are pressed. It also runs the start, the tutorial steps, the end of the race and the
-	/// continue countdown. Nothing is read while the store is over the race.
+	/// continue countdown, and shows the coins, nitros, bonus counts, events and the time to the
+	/// next life. Nothing is read while the store is over the race.
 	/// </summary>
 	public void Update()
 	{
@@ -303,6 +304,60 @@ public class touchcontrol : MonoBehaviour
 			else
 				((TextMesh)guitimecontinue.GetComponent(typeof(TextMesh))).text = "" + (6 - Mathf.Floor(tcontinue));
 		}
+		affichemoney.text = "" + vgestionscript.nbrmoney;
+		affichemoneybis.text = affichemoney.text;
+		((TextMesh)guistartnbrnitrott.GetComponent(typeof(TextMesh))).text = "" + vgestionscript.nbrnitro;
+		// Once the race is set up, the bonuses that the level opens stand side by side from the
+		// first slot; the others leave the view, so they cannot be pressed.
+		if (miseenplacebonus == false && vgestionscript.cameraonbody != string.Empty)
+		{
+			miseenplacebonus = true;
+			positionopenbonus = guibonus1.transform.localPosition.x;
+			placebonus(guibonus1, vgestionscript.openbonus1);
+			placebonus(guibonus2, vgestionscript.openbonus2);
+			placebonus(guibonus3, vgestionscript.openbonus3);
+			placebonus(guibonus4, vgestionscript.openbonus4);
+			placebonus(guibonus5, vgestionscript.openbonus5);
+		}
+		guibonus1nbrtext.text = "" + vgestionscript.nbrbonus1;
+		guibonus2nbrtext.text = "" + vgestionscript.nbrbonus2;
+		guibonus3nbrtext.text = "" + vgestionscript.nbrbonus3;
+		guibonus4nbrtext.text = "" + vgestionscript.nbrbonus4;
+		guibonus5nbrtext.text = "" + vgestionscript.nbrbonus5;
+		// A new event shows in plain words for 2 s while the banner slides in, then it slides out
+		// and the event is cleared, so that the same event again shows again.
+		if (vgestionscript.eventdata != oldeventdata && vgestionscript.eventdata != string.Empty)
+		{
+			oldeventdata = vgestionscript.eventdata;
+			toldeventdata = Time.time + 2;
+			if (oldeventdata == "nitro") guitextevent.text = "Nitro!";
+			if (oldeventdata == "bonus1") guitextevent.text = "BigFoot";
+			if (oldeventdata == "bonus2") guitextevent.text = "S. Missile";
+			if (oldeventdata == "bonus3") guitextevent.text = "Wood Box";
+			if (oldeventdata == "bonus4") guitextevent.text = "Zero G";
+			if (oldeventdata == "bonus5") guitextevent.text = "Ghost";
+			if (oldeventdata == "letsrock") guitextevent.text = "Let's rock!";
+			if (oldeventdata == "nextlap") guitextevent.text = "Next lap";
+			if (oldeventdata == "finallap") guitextevent.text = "Final lap";
+			if (oldeventdata == "good2") guitextevent.text = "2 places up";
+			if (oldeventdata == "good3") guitextevent.text = "3 places up";
+			if (oldeventdata == "bad2") guitextevent.text = "2 places down";
+			if (oldeventdata == "bad3") guitextevent.text = "3 places down";
+			if (oldeventdata == "respawn") guitextevent.text = "Respawn";
+			guitexteventbis.text = guitextevent.text;
+		}
+		else if (toldeventdata < Time.time)
+			oldeventdata = vgestionscript.eventdata = string.Empty;
+		guieventposx = Mathf.Lerp(guieventposx, (toldeventdata < Time.time) ? 20 : 0, Time.deltaTime * 10);
+		setlocalx(guievent, guieventposx);
+		// With no life left, the no-life panel shows the time to the next life, counted as the
+		// map counts it: tempsattentelife seconds from the startaddlife stamp.
+		if (vgestionscript.modemove == "nolife")
+		{
+			timelife = (int) (global.tempsattentelife - (Mathf.Floor((float) (System.DateTime.Now - new System.DateTime(2015, 1, 1, 0, 0, 0)).TotalSeconds) - PlayerPrefs.GetFloat("startaddlife")));
+			((TextMesh)afftimelife.GetComponent(typeof(TextMesh))).text = String.Format("{0:00}:{1:00}", Mathf.Floor(timelife / 60), timelife % 60);
+			((TextMesh)afftimelifebis.GetComponent(typeof(TextMesh))).text = ((TextMesh)afftimelife.GetComponent(typeof(TextMesh))).text;
+		}
 	}
 
 	private static void setlocalx(GameObject obj, float x)
@@ -310,6 +365,13 @@ public class touchcontrol : MonoBehaviour
 		Vector3 pos = obj.transform.localPosition;
 		pos.x = x;
 		obj.transform.localPosition = pos;
+	}
+
+	// An open bonus takes the next slot from positionopenbonus; a closed one goes out of the view.
+	private void placebonus(GameObject bonus, bool open)
+	{
+		setlocalx(bonus, open ? positionopenbonus + nbropenbonus * 1.1f : 20);
+		if (open) nbropenbonus++;
 	}
 	/// <summary>
 	/// Every lookup uses an absolute scene path, so renaming or reparenting any of these objects
@@ -331,6 +393,26 @@ public class touchcontrol : MonoBehaviour
 		affichemoney = (TextMesh)GameObject.Find("/guicamera/touch/affmoney").GetComponent(typeof(TextMesh));
 		
 		affichemoneybis = (TextMesh)GameObject.Find("/guicamera/touch/affmoney/affmoneybis").GetComponent(typeof(TextMesh));
+
+		guibonus1 = GameObject.Find("/guicamera/touch/tableaubord/bonus1");
+		guibonus1nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus1/nbrtext").GetComponent(typeof(TextMesh));
+		guibonus1fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus1/fond").GetComponent(typeof(SpriteRenderer));
+
+		guibonus2 = GameObject.Find("/guicamera/touch/tableaubord/bonus2");
+		guibonus2nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus2/nbrtext").GetComponent(typeof(TextMesh));
+		guibonus2fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus2/fond").GetComponent(typeof(SpriteRenderer));
+
+		guibonus3 = GameObject.Find("/guicamera/touch/tableaubord/bonus3");
+		guibonus3nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus3/nbrtext").GetComponent(typeof(TextMesh));
+		guibonus3fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus3/fond").GetComponent(typeof(SpriteRenderer));
+
+		guibonus4 = GameObject.Find("/guicamera/touch/tableaubord/bonus4");
+		guibonus4nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus4/nbrtext").GetComponent(typeof(TextMesh));
+		guibonus4fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus4/fond").GetComponent(typeof(SpriteRenderer));
+
+		guibonus5 = GameObject.Find("/guicamera/touch/tableaubord/bonus5");
+		guibonus5nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus5/nbrtext").GetComponent(typeof(TextMesh));
+		guibonus5fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus5/fond").GetComponent(typeof(SpriteRenderer));
 
 		guicachefondnitro = GameObject.Find("/guicamera/touch/tableaubord/cachefondnitro");
 		

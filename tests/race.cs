@@ -23,6 +23,15 @@ public class race
 		game.run("wait 0.1");
 	}
 
+	// Changes a level's record in country 1's save, then loads the level again.
+	static void save(int level, string from, string to)
+	{
+		string[] save = PlayerPrefs.GetString("country1").Split(';');
+		save[level] = save[level].Replace(from, to);
+		PlayerPrefs.SetString("country1", string.Join(";", save));
+		again();
+	}
+
 	static void go()
 	{
 		game.run("click start");
@@ -124,7 +133,7 @@ public class race
 	public void each_unlocked_bonus_acts_after_five_seconds()
 	{
 		game.race(1, 10, 1);
-		g.openbonus2 = g.openbonus5 = true;
+		save(10, ",134,", ",12345,");
 		go();
 		game.run("click bonus1");
 		game.run("wait 0.3");
@@ -237,10 +246,7 @@ public class race
 	public void a_better_medal_is_never_replaced()
 	{
 		game.race(1, 2, 1);
-		string[] save = PlayerPrefs.GetString("country1").Split(';');
-		save[2] = save[2].Replace(",n,", ",o,");
-		PlayerPrefs.SetString("country1", string.Join(";", save));
-		again();
+		save(2, ",n,", ",o,");
 		go();
 		end(2);
 		Assert.Equal("finish", g.modemove);
@@ -367,6 +373,37 @@ public class race
 		game.run("click gas");
 		Assert.Null(GameObject.Find("/tutorespawn(Clone)"));
 		Assert.Equal("move", g.modemove);
+		game.noerrors();
+	}
+
+	[Fact]
+	public void the_race_screen_shows_coins_nitros_bonuses_events_and_the_life_timer()
+	{
+		game.race(2, 1, 1);
+		PlayerPrefs.SetInt("nbrbonus3", 3);
+		again();
+		game.run("click buy");
+		game.run("click buy");
+		Assert.Equal("16", text("/guicamera/touch/affmoney/affmoneybis"));
+		Assert.Equal("2", text("/guicamera/guistart/nbrnitrott"));
+		Assert.Equal(20, x("/guicamera/touch/tableaubord/bonus1"));
+		Assert.Equal(new[] { -4.05f, -2.95f, -1.85f }, new[] { 2, 3, 5 }.Select(i => (float)System.Math.Round(x("/guicamera/touch/tableaubord/bonus" + i), 2)));
+		Assert.Equal("3", text("/guicamera/touch/tableaubord/bonus3/nbrtext"));
+		go();
+		// Before the "letsrock" event at 5 s of racing: the same event twice shows twice.
+		game.run("click nitro");
+		game.run("wait 0.5");
+		Assert.Equal("Nitro!", text("/guicamera/event/texteventbis"));
+		Assert.InRange(x("/guicamera/event"), 0, 1);
+		game.run("wait 2");
+		Assert.InRange(x("/guicamera/event"), 19, 20);
+		game.run("click nitro");
+		game.run("wait 0.5");
+		Assert.InRange(x("/guicamera/event"), 0, 1);
+		PlayerPrefs.SetInt("nbrlife", 0);
+		PlayerPrefs.SetFloat("startaddlife", now - 600);
+		again();
+		Assert.Matches("^(19|20):[0-5][0-9]$", text("/guicamera/guinolife/afflife/afftimelifebis"));
 		game.noerrors();
 	}
 
