@@ -396,23 +396,18 @@ public class touchcontrol : MonoBehaviour
 
 		guibonus1 = GameObject.Find("/guicamera/touch/tableaubord/bonus1");
 		guibonus1nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus1/nbrtext").GetComponent(typeof(TextMesh));
-		guibonus1fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus1/fond").GetComponent(typeof(SpriteRenderer));
 
 		guibonus2 = GameObject.Find("/guicamera/touch/tableaubord/bonus2");
 		guibonus2nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus2/nbrtext").GetComponent(typeof(TextMesh));
-		guibonus2fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus2/fond").GetComponent(typeof(SpriteRenderer));
 
 		guibonus3 = GameObject.Find("/guicamera/touch/tableaubord/bonus3");
 		guibonus3nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus3/nbrtext").GetComponent(typeof(TextMesh));
-		guibonus3fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus3/fond").GetComponent(typeof(SpriteRenderer));
 
 		guibonus4 = GameObject.Find("/guicamera/touch/tableaubord/bonus4");
 		guibonus4nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus4/nbrtext").GetComponent(typeof(TextMesh));
-		guibonus4fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus4/fond").GetComponent(typeof(SpriteRenderer));
 
 		guibonus5 = GameObject.Find("/guicamera/touch/tableaubord/bonus5");
 		guibonus5nbrtext = (TextMesh)GameObject.Find("/guicamera/touch/tableaubord/bonus5/nbrtext").GetComponent(typeof(TextMesh));
-		guibonus5fond = (SpriteRenderer)GameObject.Find("/guicamera/touch/tableaubord/bonus5/fond").GetComponent(typeof(SpriteRenderer));
 
 		guicachefondnitro = GameObject.Find("/guicamera/touch/tableaubord/cachefondnitro");
 		
