@@ -74,7 +74,7 @@ public class physics
 		float v = car.vitessevoiture;
 		game.run("hold brake 0.2");
 		Assert.InRange(car.vitessevoiture, -100, v - 5);
-		game.run("hold brake 3");
+		game.run("hold brake 2");
 		Assert.True(car.vitessevoiture < -5);
 		game.noerrors();
 	}

@@ -1,7 +1,11 @@
-// Stand-in of the Unity engine's 2D physics (UnityEngine.Physics2D): a plain one. Gravity, forces,
-// torques and velocities for root bodies; axis-aligned box contacts with their trigger and
-// collision messages; dynamic bodies pushed up out of static colliders; wheel joint motors that
-// spin their wheel and drive their car along x on the ground; a point raycast.
+// Stand-in of the Unity engine's 2D physics (UnityEngine.Physics2D): a plain one. Root bodies
+// integrate gravity (counting, by mass, the gravityScale of the bodies under them: a car's wheels),
+// forces, and torques over a moment of inertia from their mass and box, in radians as in Unity.
+// Contacts by boxes that turn with their body, with their trigger and collision messages. Dynamic
+// bodies are pushed out of static and kinematic solid colliders and settle flat on them (on their
+// wheels, or on their roof); dynamic bodies that meet are pushed apart by their masses. A wheel
+// joint's motor spins its wheel and drives its car along x on the ground; otherwise the wheel rolls
+// with its car. A point raycast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -40,7 +44,7 @@ namespace UnityEngine
 			Collider2D best = null;
 			foreach (Collider2D c in colliders())
 			{
-				box b = new box(c);
+				box b = new box(c, owner(c));
 				if (origin.x >= b.x0 && origin.x <= b.x1 && origin.y >= b.y0 && origin.y <= b.y1
 					&& (best == null || c.transform.position.z < best.transform.position.z))
 					best = c;
@@ -52,14 +56,27 @@ namespace UnityEngine
 		{
 			internal float x0, x1, y0, y1;
 
-			internal box(Collider2D c)
+			/// <summary>The bounds of the collider's box, turned as its root body (or, with none, its object) is turned.</summary>
+			internal box(Collider2D c, Rigidbody2D r)
 			{
 				Vector3 p = c.transform.position, s = c.transform.lossyScale;
+				double a = (r == null ? c.transform : r.transform).rotation.zangle * Math.PI / 180;
 				float w = Math.Abs(c.size.x * s.x) / 2, h = Math.Abs(c.size.y * s.y) / 2;
-				x0 = p.x - w; x1 = p.x + w; y0 = p.y - h; y1 = p.y + h;
+				float cos = (float)Math.Abs(Math.Cos(a)), sin = (float)Math.Abs(Math.Sin(a));
+				float bw = w * cos + h * sin, bh = w * sin + h * cos;
+				x0 = p.x - bw; x1 = p.x + bw; y0 = p.y - bh; y1 = p.y + bh;
 			}
 
 			internal bool touches(box o) { return x0 <= o.x1 + 1e-4f && x1 >= o.x0 - 1e-4f && y0 <= o.y1 + 1e-4f && y1 >= o.y0 - 1e-4f; }
+
+			/// <summary>The shortest move along x or y that takes this box out of o; zero when they do not overlap.</summary>
+			internal Vector2 outof(box o)
+			{
+				float ox = Math.Min(x1, o.x1) - Math.Max(x0, o.x0), oy = Math.Min(y1, o.y1) - Math.Max(y0, o.y0);
+				if (ox <= 0 || oy <= 0) return Vector2.zero;
+				if (oy <= ox) return new Vector2(0, y0 + y1 >= o.y0 + o.y1 ? oy : -oy);
+				return new Vector2(x0 + x1 >= o.x0 + o.x1 ? ox : -ox, 0);
+			}
 		}
 
 		static List<Collider2D> colliders()
@@ -90,29 +107,73 @@ namespace UnityEngine
 			return top;
 		}
 
+		/// <summary>The root body that moves a collider; null for a static one.</summary>
+		static Rigidbody2D owner(Collider2D c)
+		{
+			Rigidbody2D r = body(c);
+			return r == null ? null : root(r);
+		}
+
 		static bool ignored(Collider2D a, Collider2D b)
 		{
 			return layers.Contains((a.go.layer, b.go.layer)) || pairs.Contains((a, b));
 		}
 
+		static float mass(Rigidbody2D r) { return r.mass > 0 ? r.mass : 1; }
+
+		/// <summary>A plain moment of inertia: m (w^2 + h^2) / 12 over the body's own solid boxes (1 x 1 with none).</summary>
+		static float inertia(Rigidbody2D r)
+		{
+			float sum = 0;
+			foreach (Collider2D c in r.go.GetComponents<Collider2D>())
+			{
+				float w = c.size.x * c.transform.lossyScale.x, h = c.size.y * c.transform.lossyScale.y;
+				if (!c.isTrigger) sum += w * w + h * h;
+			}
+			return mass(r) * (sum > 0 ? sum : 2) / 12;
+		}
+
+		/// <summary>Moves a body out by d; it loses its speed into what it left.</summary>
+		static void push(Rigidbody2D r, Vector2 d)
+		{
+			r.transform.position = r.transform.position + (Vector3)d;
+			Vector2 v = r.velocity;
+			if (d.x * v.x < 0) v.x = 0;
+			if (d.y * v.y < 0) v.y = 0;
+			r.velocity = v;
+		}
+
+		/// <summary>Two dynamic bodies that meet are pushed apart by their masses and share their speed along the push.</summary>
+		static void meet(Rigidbody2D p, Rigidbody2D q, Vector2 d)
+		{
+			float share = mass(q) / (mass(p) + mass(q));
+			p.transform.position = p.transform.position + (Vector3)d * share;
+			q.transform.position = q.transform.position + (Vector3)d * (share - 1);
+			Vector2 vp = p.velocity, vq = q.velocity;
+			if ((vp.x - vq.x) * d.x < 0) vp.x = vq.x = vp.x * (1 - share) + vq.x * share;
+			if ((vp.y - vq.y) * d.y < 0) vp.y = vq.y = vp.y * (1 - share) + vq.y * share;
+			p.velocity = vp;
+			q.velocity = vq;
+		}
+
 		internal static void step()
 		{
 			float dt = Time.fixedDeltaTime;
-			List<Rigidbody2D> bodies = new List<Rigidbody2D>();
+			Dictionary<Rigidbody2D, Rigidbody2D> tops = new Dictionary<Rigidbody2D, Rigidbody2D>();
 			foreach (GameObject g in Player.objects())
 				foreach (Component c in g.components)
-					if (c is Rigidbody2D r) bodies.Add(r);
+					if (c is Rigidbody2D r) tops[r] = root(r);
 			// A body under another body's object moves with it: its forces go to the root body.
-			foreach (Rigidbody2D r in bodies)
+			foreach (KeyValuePair<Rigidbody2D, Rigidbody2D> b in tops)
 			{
-				Rigidbody2D top = root(r);
-				if (top == r) continue;
-				top.force = top.force + r.force;
-				top.torque += r.torque;
-				r.force = Vector2.zero;
-				r.torque = 0;
+				if (b.Value == b.Key) continue;
+				b.Value.force = b.Value.force + b.Key.force;
+				b.Value.torque += b.Key.torque;
+				b.Key.force = Vector2.zero;
+				b.Key.torque = 0;
 			}
-			foreach (Rigidbody2D r in bodies.Where(r => root(r) == r))
+			List<Rigidbody2D> roots = tops.Keys.Where(r => tops[r] == r).ToList();
+			foreach (Rigidbody2D r in roots)
 			{
 				if (r.isKinematic)
 				{
@@ -120,9 +181,16 @@ namespace UnityEngine
 				}
 				else
 				{
-					float m = r.mass > 0 ? r.mass : 1;
-					r.velocity = new Vector2(r.velocity.x + r.force.x / m * dt, r.velocity.y + (gravity * r.gravityScale + r.force.y / m) * dt);
-					r.angularVelocity += r.torque / m * dt;
+					// Gravity counts the bodies under this one (a car's wheels) by their mass.
+					float m = mass(r), weight = 0, all = 0;
+					foreach (Rigidbody2D b in tops.Keys.Where(b => tops[b] == r))
+					{
+						weight += mass(b) * b.gravityScale;
+						all += mass(b);
+					}
+					r.velocity = new Vector2(r.velocity.x + r.force.x / m * dt, r.velocity.y + (gravity * weight / all + r.force.y / m) * dt);
+					// Torque over the moment of inertia is in rad/s^2; angularVelocity is in degrees a second.
+					r.angularVelocity += r.torque / inertia(r) * dt * 180 / (float)Math.PI;
 					r.transform.position = r.transform.position + (Vector3)r.velocity * dt;
 					r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, r.angularVelocity * dt), r.transform.lr);
 				}
@@ -130,54 +198,77 @@ namespace UnityEngine
 				r.force = Vector2.zero;
 				r.torque = 0;
 			}
-			List<Collider2D> all = colliders();
-			List<Collider2D> statics = all.Where(c => !c.isTrigger && body(c) == null).ToList();
-			// Dynamic bodies are pushed up out of static solid colliders and lose their downward speed and spin.
-			foreach (Rigidbody2D r in bodies.Where(r => root(r) == r && !r.isKinematic))
+			List<Collider2D> solid = colliders().Where(c => !c.isTrigger).ToList();
+			Dictionary<Collider2D, Rigidbody2D> owners = solid.ToDictionary(c => c, owner);
+			List<Collider2D> statics = solid.Where(c => owners[c] == null || owners[c].isKinematic).ToList();
+			List<box> fixeds = statics.Select(c => new box(c, owners[c])).ToList();
+			List<Rigidbody2D> dynamic = roots.Where(r => !r.isKinematic).ToList();
+			ILookup<Rigidbody2D, Collider2D> parts = solid.Where(c => owners[c] != null).ToLookup(c => owners[c]);
+			// Dynamic bodies are pushed out of static and kinematic solid colliders and settle flat on
+			// them: on their wheels, or on their roof past 90 degrees.
+			foreach (Rigidbody2D r in dynamic)
 			{
-				float up = 0;
-				foreach (Collider2D c in all)
+				bool ground = false;
+				foreach (Collider2D c in parts[r])
 				{
-					if (c.isTrigger || body(c) == null || root(body(c)) != r) continue;
-					box b = new box(c);
-					foreach (Collider2D s in statics)
+					box b = new box(c, r);
+					for (int i = 0; i < statics.Count; i++)
 					{
-						box o = new box(s);
-						if (!ignored(c, s) && b.touches(o)) up = Math.Max(up, o.y1 - b.y0);
+						Vector2 d = ignored(c, statics[i]) ? Vector2.zero : b.outof(fixeds[i]);
+						if (d.x == 0 && d.y == 0) continue;
+						push(r, d);
+						b = new box(c, r);
+						ground |= d.y > 0;
+						// On its own box rather than on its wheels, it does not slide.
+						if (d.y > 0 && c.go == r.go) r.velocity = new Vector2(0, r.velocity.y);
 					}
 				}
-				if (up > 0)
-				{
-					r.transform.position = r.transform.position + new Vector3(0, up, 0);
-					if (r.velocity.y < 0) r.velocity = new Vector2(r.velocity.x, 0);
-					r.angularVelocity = 0;
-				}
+				if (!ground) continue;
+				// It turns about its lowest point, which stays on the ground.
+				float a = r.rotation, flat = Math.Abs(a) <= 90 ? 0 : a > 0 ? 180 : -180, low = parts[r].Min(c => new box(c, r).y0);
+				r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, (flat - a) / 4), r.transform.lr);
+				r.transform.position = r.transform.position + new Vector3(0, low - parts[r].Min(c => new box(c, r).y0), 0);
+				r.angularVelocity = 0;
 			}
-			// A joint with its motor on spins its wheel; a spinning wheel on the ground drives its car.
-			foreach (Rigidbody2D r in bodies.Where(r => root(r) == r && !r.isKinematic))
+			// A joint with its motor on drives its car along x while its wheel (its solid box) is on the ground.
+			List<(Rigidbody2D car, WheelJoint2D joint, float radius, bool ground)> wheels = new List<(Rigidbody2D, WheelJoint2D, float, bool)>();
+			foreach (Rigidbody2D r in dynamic)
 				foreach (WheelJoint2D j in r.go.GetComponents<WheelJoint2D>())
 				{
-					Rigidbody2D wheel = j.connectedBody;
-					if (!j.useMotor || wheel == null || wheel.destroyed) continue;
-					float speed = j.motor.motorSpeed;
-					wheel.angularVelocity = speed;
-					wheel.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, speed * dt), wheel.transform.lr);
-					foreach (Collider2D c in wheel.go.GetComponents<Collider2D>())
-					{
-						if (c.isTrigger || !c.enabled) continue;
-						box b = new box(c);
-						if (statics.Any(s => !ignored(c, s) && b.touches(new box(s))))
-							r.velocity = new Vector2(-speed * (float)Math.PI / 180 * (b.x1 - b.x0) / 2, r.velocity.y);
-					}
+					Collider2D c = j.connectedBody == null ? null : j.connectedBody.go.GetComponents<Collider2D>().FirstOrDefault(k => !k.isTrigger && k.enabled);
+					if (c == null) continue;
+					float radius = Math.Abs(c.size.x * c.transform.lossyScale.x) / 2;
+					box b = new box(c, r);
+					bool ground = statics.Where((s, i) => !ignored(c, s) && b.touches(fixeds[i])).Any();
+					wheels.Add((r, j, radius, ground));
+					if (j.useMotor && ground) r.velocity = new Vector2(-j.motor.motorSpeed * (float)Math.PI / 180 * radius, r.velocity.y);
 				}
+			// Dynamic bodies that meet, after the drive, so that a car that meets something is slowed.
+			for (int i = 0; i < dynamic.Count; i++)
+				for (int k = i + 1; k < dynamic.Count; k++)
+					foreach (Collider2D a in parts[dynamic[i]])
+						foreach (Collider2D b in parts[dynamic[k]])
+						{
+							Vector2 d = ignored(a, b) ? Vector2.zero : new box(a, dynamic[i]).outof(new box(b, dynamic[k]));
+							if (d.x != 0 || d.y != 0) meet(dynamic[i], dynamic[k], d);
+						}
+			// A wheel spins at its motor's speed in the air, and rolls with its car otherwise, so that
+			// it keeps no stale spin for the motor to start from.
+			foreach ((Rigidbody2D car, WheelJoint2D joint, float radius, bool ground) w in wheels)
+			{
+				float spin = w.joint.useMotor && !w.ground ? w.joint.motor.motorSpeed : -w.car.velocity.x / w.radius * 180 / (float)Math.PI;
+				Rigidbody2D b = w.joint.connectedBody;
+				b.angularVelocity = spin;
+				b.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, spin * dt), b.transform.lr);
+			}
 			messages(colliders());
 		}
 
 		static void messages(List<Collider2D> all)
 		{
 			Dictionary<(Collider2D, Collider2D), bool> now = new Dictionary<(Collider2D, Collider2D), bool>();
-			box[] boxes = all.Select(c => new box(c)).ToArray();
-			Rigidbody2D[] roots = all.Select(c => { Rigidbody2D r = body(c); return r == null ? null : root(r); }).ToArray();
+			Rigidbody2D[] roots = all.Select(owner).ToArray();
+			box[] boxes = all.Select((c, i) => new box(c, roots[i])).ToArray();
 			for (int i = 0; i < all.Count; i++)
 				for (int j = i + 1; j < all.Count; j++)
 				{
