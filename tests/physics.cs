@@ -79,21 +79,41 @@ public class physics
 		game.noerrors();
 	}
 
+	// The water throws the player's car up; gas, then as long a brake, turns it over in the air.
+	static GameObject jump(string turn)
+	{
+		GameObject car = game.player;
+		game.run("wait 0.1");
+		car.transform.position = GameObject.Find("/terrain/eau").transform.position;
+		car.rigidbody2D.velocity = new Vector2(20, 0);
+		game.run("wait 0.4");
+		game.run("hold gas " + turn);
+		game.run("hold brake " + turn);
+		return car;
+	}
+
 	[Fact]
-	public void a_car_stuck_on_its_roof_is_put_back_five_higher_after_a_second()
+	public void a_car_turned_over_in_the_air_lands_on_its_wheels_and_drives_on_or_on_its_roof_and_is_put_back()
 	{
 		game.started(2, 1);
-		GameObject car = game.player;
-		car.transform.rotation = Quaternion.axis(0, 0, 1, 180);
-		Player.run(0.5f);
-		float y = car.transform.position.y, jump = 0, start = Time.time;
-		for (int i = 0; i < 75 && jump == 0; i++)
+		game.find<sandstorm>("/terrain/sandstorm").enabled = false;
+		GameObject car = jump("1");
+		game.run("wait 1");
+		Assert.InRange(car.rigidbody2D.rotation, -1, 1);
+		Assert.Equal("sol", game.find<collroue>(Player.path(car) + "/roueavant").realgrounded);
+		float v = car.rigidbody2D.velocity.x;
+		game.run("hold gas 0.5");
+		Assert.True(car.rigidbody2D.velocity.x > v + 3);
+		jump("0.7");
+		float y = car.transform.position.y, roof = 0;
+		for (int i = 0; i < 250 && car.transform.position.y < y + 4; i++)
 		{
+			y = car.transform.position.y;
 			Player.frame();
-			if (car.transform.position.y > y + 4) jump = Time.time - start;
-			else y = car.transform.position.y;
+			if (roof == 0 && car.transform.position.y < 0.8f) roof = Time.time;
 		}
-		Assert.InRange(jump, 0.5f, 1.5f);
+		// A second on its roof, or more while a car flies over the spot it is put back to.
+		Assert.InRange(Time.time - roof, 0.9f, 3);
 		Assert.InRange(car.rigidbody2D.rotation, -1, 1);
 		game.noerrors();
 	}
@@ -119,29 +139,28 @@ public class physics
 	}
 
 	[Fact]
-	public void water_lifts_and_drags_and_the_ramp_runs_its_loop()
+	public void water_lifts_and_drags_and_the_ramp_runs_its_loop_carrying_a_car()
 	{
 		game.started(2, 1);
 		GameObject car = game.player;
 		Transform ramp = GameObject.Find("/terrain/montecharge/rampe").transform;
-		float top = ramp.localPosition.y, right = ramp.localPosition.x;
 		car.transform.position = GameObject.Find("/terrain/eau").transform.position;
 		car.rigidbody2D.velocity = new Vector2(10, 0);
-		for (int i = 0; i < 15; i++)
-		{
-			Player.frame();
-			top = Math.Max(top, ramp.localPosition.y);
-			right = Math.Max(right, ramp.localPosition.x);
-		}
+		Player.run(0.3f);
 		Assert.True(car.rigidbody2D.velocity.y > 1);
 		Assert.InRange(car.rigidbody2D.velocity.x, 0, 9.9f);
-		for (int i = 0; i < 200; i++)
+		car.transform.position = new Vector3(ramp.position.x, 1, 0);
+		car.rigidbody2D.velocity = Vector2.zero;
+		float top = ramp.localPosition.y, right = ramp.localPosition.x, lift = 1;
+		for (int i = 0; i < 50; i++)
 		{
 			Player.frame();
 			top = Math.Max(top, ramp.localPosition.y);
 			right = Math.Max(right, ramp.localPosition.x);
+			lift = Math.Max(lift, car.transform.position.y);
 		}
 		Assert.True(top >= 0.5f && right >= 1.6f);
+		Assert.True(lift > 1.9f);
 		game.noerrors();
 	}
 
@@ -204,6 +223,42 @@ public class physics
 		}
 		Player.frame();
 		Assert.True(targets[hit].rigidbody2D.velocity.y > 1);
+		game.noerrors();
+	}
+
+	// The player's car, coasting at 30 on clear ground, catches a bot put 6 ahead of it.
+	static void overtake(GameObject bot)
+	{
+		game.player.transform.position = new Vector3(55, 1, 0);
+		game.player.rigidbody2D.velocity = new Vector2(30, 0);
+		bot.transform.position = new Vector3(61, 1, 0);
+		Player.run(0.5f);
+	}
+
+	[Fact]
+	public void cars_bump_the_ghost_passes_crates_stop_a_bot_and_zero_gravity_lifts_the_bots()
+	{
+		gestionscript gestion = game.started(2, 1);
+		game.find<sandstorm>("/terrain/sandstorm").enabled = false;
+		gestion.openbonus4 = true;
+		GameObject car = game.player;
+		GameObject[] bots = gestion.voiture.Skip(1).Take(gestion.nbrvoiture - 1).Select(v => v.objetvoiture).Where(o => o != car).ToArray();
+		overtake(bots[0]);
+		Assert.True(car.transform.position.x < bots[0].transform.position.x - 3);
+		gestion.voiture[gestion.startcarplace].dobonus5 = true;
+		overtake(bots[1]);
+		Assert.True(car.transform.position.x > bots[1].transform.position.x);
+		gestion.voiture[gestion.startcarplace].dobonus3 = true;
+		Player.run(1.5f);
+		float crate = Player.objects().Where(o => o.GetComponent<casescript>() != null).Min(o => o.transform.position.x);
+		bots[0].transform.position = new Vector3(crate - 5, 1, 0);
+		Player.run(1);
+		Assert.InRange(bots[0].transform.position.x, crate - 5, crate);
+		gestion.voiture[gestion.startcarplace].dobonus4 = true;
+		Player.frame();
+		bots[1].transform.position = GameObject.Find("/terrain/eau").transform.position;
+		Player.run(3);
+		Assert.True(bots[1].transform.position.y > 20 && bots[1].rigidbody2D.velocity.y > 0);
 		game.noerrors();
 	}
 
