@@ -336,22 +336,33 @@ public class race
 		game.run("click gas");
 		Assert.Null(GameObject.Find("/tuto3(Clone)"));
 		Assert.Equal("move", g.modemove);
+		// Bottles taken with a full gauge are unused nitro: the nitro tutorial shows on the way.
 		game.race(1, 2, 1);
 		go();
-		g.notusednitro = 6;
-		game.run("wait 0.1");
+		for (int i = 0; i < 20 && GameObject.Find("/tutonitro(Clone)") == null; i++)
+			game.run("hold gas 0.5");
 		Assert.NotNull(GameObject.Find("/tutonitro(Clone)"));
 		game.run("click gas");
 		Assert.Equal("move", g.modemove);
 		Assert.Null(GameObject.Find("/tutonitro(Clone)"));
+		// The water throws the car up: gas turns it over, past a quarter turn brake stops it on its
+		// roof. Put back, gas turns it up in the air, which shows the respawn tutorial.
 		game.race(1, 1, 1);
 		game.run("click start");
 		game.run("click gas");
 		game.run("click gas");
 		game.run("wait 4");
-		g.dotutorespawn = true;
-		game.run("wait 0.1");
+		// No sandstorm: its random push would change the flight.
+		game.find<sandstorm>("/terrain/sandstorm").enabled = false;
+		bool over = false;
+		for (int i = 0; i < 150 && GameObject.Find("/tutorespawn(Clone)") == null; i++)
+		{
+			float turn = car.rigidbody2D.rotation;
+			over = turn > 90 || over && Mathf.Abs(turn) > 10;
+			game.run(over && car.transform.position.y < 0.8f ? "hold gas 2" : over && car.rigidbody2D.angularVelocity > 0 ? "hold brake 0.1" : "hold gas 0.1");
+		}
 		Assert.Equal("pause", g.modemove);
+		Assert.NotNull(GameObject.Find("/tutorespawn(Clone)"));
 		game.run("click gas");
 		Assert.Null(GameObject.Find("/tutorespawn(Clone)"));
 		Assert.Equal("move", g.modemove);
