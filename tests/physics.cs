@@ -276,7 +276,8 @@ public class physics
 		Player.frame();
 		Assert.InRange(crates[0].transform.position.x, 4, 6);
 		Player.run(6);
-		Assert.DoesNotContain(Player.objects(), o => o.GetComponent<casescript>() != null);
+		// (A bot may throw crates of its own meanwhile.)
+		Assert.All(crates, c => Assert.True(c == null));
 		game.noerrors();
 	}
 }

@@ -95,7 +95,8 @@ public class race
 	[Fact]
 	public void pause_freezes_the_cars_and_gives_back_their_speeds()
 	{
-		game.race(1, 2, 1);
+		// Country 2: no tutorial takes the press.
+		game.race(2, 1, 1);
 		go();
 		game.run("hold gas 2");
 		Rigidbody2D body = car.rigidbody2D;
