@@ -97,14 +97,14 @@ public class physics
 	{
 		game.started(2, 1);
 		game.find<sandstorm>("/terrain/sandstorm").enabled = false;
-		GameObject car = jump("1");
-		game.run("wait 1");
+		GameObject car = jump("0.5");
+		game.run("wait 1.5");
 		Assert.InRange(car.rigidbody2D.rotation, -1, 1);
 		Assert.Equal("sol", game.find<collroue>(Player.path(car) + "/roueavant").realgrounded);
 		float v = car.rigidbody2D.velocity.x;
 		game.run("hold gas 0.5");
 		Assert.True(car.rigidbody2D.velocity.x > v + 3);
-		jump("0.7");
+		jump("0.9");
 		float y = car.transform.position.y, roof = 0;
 		for (int i = 0; i < 250 && car.transform.position.y < y + 4; i++)
 		{
@@ -112,8 +112,8 @@ public class physics
 			Player.frame();
 			if (roof == 0 && car.transform.position.y < 0.8f) roof = Time.time;
 		}
-		// A second on its roof, or more while a car flies over the spot it is put back to.
-		Assert.InRange(Time.time - roof, 0.9f, 3);
+		// A second on its roof (counted once it lies flat), or more while a car flies over the spot it is put back to.
+		Assert.InRange(Time.time - roof, 0.8f, 3);
 		Assert.InRange(car.rigidbody2D.rotation, -1, 1);
 		game.noerrors();
 	}

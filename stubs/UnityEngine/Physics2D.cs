@@ -1,6 +1,8 @@
 // Stand-in of the Unity engine's 2D physics (UnityEngine.Physics2D): a plain one. Root bodies
 // integrate gravity (counting, by mass, the gravityScale of the bodies under them: a car's wheels),
-// forces, and torques over a moment of inertia from their mass and box, in radians as in Unity.
+// forces, and torques over a moment of inertia from their box, in radians as in Unity. A force or
+// torque on any body of a car moves the whole car, whose mass is the sum of its bodies' masses, as
+// the wheel joints carry it in Unity.
 // Contacts by boxes that turn with their body, with their trigger and collision messages. Dynamic
 // bodies are pushed out of static and kinematic solid colliders and settle flat on them (on their
 // wheels, or on their roof); dynamic bodies that meet are pushed apart by their masses. A wheel
@@ -121,8 +123,8 @@ namespace UnityEngine
 
 		static float mass(Rigidbody2D r) { return r.mass > 0 ? r.mass : 1; }
 
-		/// <summary>A plain moment of inertia: m (w^2 + h^2) / 12 over the body's own solid boxes (1 x 1 with none).</summary>
-		static float inertia(Rigidbody2D r)
+		/// <summary>A plain moment of inertia: m (w^2 + h^2) / 12 over the body's own solid boxes (1 x 1 with none), m the whole car's mass.</summary>
+		static float inertia(Rigidbody2D r, float m)
 		{
 			float sum = 0;
 			foreach (Collider2D c in r.go.GetComponents<Collider2D>())
@@ -130,7 +132,7 @@ namespace UnityEngine
 				float w = c.size.x * c.transform.lossyScale.x, h = c.size.y * c.transform.lossyScale.y;
 				if (!c.isTrigger) sum += w * w + h * h;
 			}
-			return mass(r) * (sum > 0 ? sum : 2) / 12;
+			return m * (sum > 0 ? sum : 2) / 12;
 		}
 
 		/// <summary>Moves a body out by d; it loses its speed into what it left.</summary>
@@ -181,16 +183,16 @@ namespace UnityEngine
 				}
 				else
 				{
-					// Gravity counts the bodies under this one (a car's wheels) by their mass.
-					float m = mass(r), weight = 0, all = 0;
+					// Gravity counts the bodies under this one (a car's wheels) by their mass; forces move them all.
+					float weight = 0, all = 0;
 					foreach (Rigidbody2D b in tops.Keys.Where(b => tops[b] == r))
 					{
 						weight += mass(b) * b.gravityScale;
 						all += mass(b);
 					}
-					r.velocity = new Vector2(r.velocity.x + r.force.x / m * dt, r.velocity.y + (gravity * weight / all + r.force.y / m) * dt);
+					r.velocity = new Vector2(r.velocity.x + r.force.x / all * dt, r.velocity.y + (gravity * weight + r.force.y) / all * dt);
 					// Torque over the moment of inertia is in rad/s^2; angularVelocity is in degrees a second.
-					r.angularVelocity += r.torque / inertia(r) * dt * 180 / (float)Math.PI;
+					r.angularVelocity += r.torque / inertia(r, all) * dt * 180 / (float)Math.PI;
 					r.transform.position = r.transform.position + (Vector3)r.velocity * dt;
 					r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, r.angularVelocity * dt), r.transform.lr);
 				}
