@@ -4,10 +4,13 @@
 // torque on any body of a car moves the whole car, whose mass is the sum of its bodies' masses, as
 // the wheel joints carry it in Unity.
 // Contacts by boxes that turn with their body, with their trigger and collision messages. Dynamic
-// bodies are pushed out of static and kinematic solid colliders and settle flat on them (on their
-// wheels, or on their roof); dynamic bodies that meet are pushed apart by their masses. A wheel
-// joint's motor spins its wheel and drives its car along x on the ground; otherwise the wheel rolls
-// with its car. A point raycast.
+// bodies are pushed out of static and kinematic solid colliders, by the part of their turned box
+// that lies over the other box, and settle flat on them (on their wheels, or on their roof) when
+// what holds them up is under their centre. Held at one side only, a body is not levelled and
+// keeps its spin: its weight tips it over the edge toward its free side until that side meets the
+// ground. Dynamic bodies that meet are pushed apart by their masses. A wheel joint's motor spins
+// its wheel and drives its car along x on the ground; otherwise the wheel rolls with its car. A
+// point raycast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -57,24 +60,55 @@ namespace UnityEngine
 		struct box
 		{
 			internal float x0, x1, y0, y1;
+			Vector2[] corners;
 
-			/// <summary>The bounds of the collider's box, turned as its root body (or, with none, its object) is turned.</summary>
+			/// <summary>The collider's box, turned as its root body (or, with none, its object) is turned, and its bounds.</summary>
 			internal box(Collider2D c, Rigidbody2D r)
 			{
 				Vector3 p = c.transform.position, s = c.transform.lossyScale;
 				double a = (r == null ? c.transform : r.transform).rotation.zangle * Math.PI / 180;
 				float w = Math.Abs(c.size.x * s.x) / 2, h = Math.Abs(c.size.y * s.y) / 2;
-				float cos = (float)Math.Abs(Math.Cos(a)), sin = (float)Math.Abs(Math.Sin(a));
-				float bw = w * cos + h * sin, bh = w * sin + h * cos;
-				x0 = p.x - bw; x1 = p.x + bw; y0 = p.y - bh; y1 = p.y + bh;
+				float cos = (float)Math.Cos(a), sin = (float)Math.Sin(a);
+				corners = new Vector2[4];
+				x0 = y0 = float.MaxValue; x1 = y1 = float.MinValue;
+				for (int i = 0; i < 4; i++)
+				{
+					float u = i == 1 || i == 2 ? w : -w, v = i < 2 ? -h : h;
+					corners[i] = new Vector2(p.x + u * cos - v * sin, p.y + u * sin + v * cos);
+					x0 = Math.Min(x0, corners[i].x); x1 = Math.Max(x1, corners[i].x);
+					y0 = Math.Min(y0, corners[i].y); y1 = Math.Max(y1, corners[i].y);
+				}
 			}
 
 			internal bool touches(box o) { return x0 <= o.x1 + 1e-4f && x1 >= o.x0 - 1e-4f && y0 <= o.y1 + 1e-4f && y1 >= o.y0 - 1e-4f; }
 
-			/// <summary>The shortest move along x or y that takes this box out of o; zero when they do not overlap.</summary>
+			/// <summary>The span of the turned box along y (or x) over the part of it that lies between lo and hi along x (or y).</summary>
+			(float, float) span(bool y, float lo, float hi)
+			{
+				float min = float.MaxValue, max = float.MinValue;
+				for (int i = 0; i < 4; i++)
+				{
+					Vector2 a = corners[i], b = corners[(i + 1) % 4];
+					float a0 = y ? a.x : a.y, b0 = y ? b.x : b.y, a1 = y ? a.y : a.x, b1 = y ? b.y : b.x, t0 = 0, t1 = 1;
+					if (a0 != b0)
+					{
+						float s = (lo - a0) / (b0 - a0), e = (hi - a0) / (b0 - a0);
+						t0 = Math.Max(0, Math.Min(s, e)); t1 = Math.Min(1, Math.Max(s, e));
+					}
+					else if (a0 < lo || a0 > hi) continue;
+					if (t0 > t1) continue;
+					min = Math.Min(min, Math.Min(a1 + (b1 - a1) * t0, a1 + (b1 - a1) * t1));
+					max = Math.Max(max, Math.Max(a1 + (b1 - a1) * t0, a1 + (b1 - a1) * t1));
+				}
+				return (min, max);
+			}
+
+			/// <summary>The shortest move along x or y that takes this turned box out of o's bounds; zero when they do not overlap.</summary>
 			internal Vector2 outof(box o)
 			{
-				float ox = Math.Min(x1, o.x1) - Math.Max(x0, o.x0), oy = Math.Min(y1, o.y1) - Math.Max(y0, o.y0);
+				(float ylo, float yhi) = span(true, o.x0, o.x1);
+				(float xlo, float xhi) = span(false, o.y0, o.y1);
+				float ox = Math.Min(xhi, o.x1) - Math.Max(xlo, o.x0), oy = Math.Min(yhi, o.y1) - Math.Max(ylo, o.y0);
 				if (ox <= 0 || oy <= 0) return Vector2.zero;
 				if (oy <= ox) return new Vector2(0, y0 + y1 >= o.y0 + o.y1 ? oy : -oy);
 				return new Vector2(x0 + x1 >= o.x0 + o.x1 ? ox : -ox, 0);
@@ -175,6 +209,7 @@ namespace UnityEngine
 				b.Key.torque = 0;
 			}
 			List<Rigidbody2D> roots = tops.Keys.Where(r => tops[r] == r).ToList();
+			Dictionary<Rigidbody2D, float> weights = new Dictionary<Rigidbody2D, float>(), masses = new Dictionary<Rigidbody2D, float>();
 			foreach (Rigidbody2D r in roots)
 			{
 				if (r.isKinematic)
@@ -190,6 +225,8 @@ namespace UnityEngine
 						weight += mass(b) * b.gravityScale;
 						all += mass(b);
 					}
+					weights[r] = weight;
+					masses[r] = all;
 					r.velocity = new Vector2(r.velocity.x + r.force.x / all * dt, r.velocity.y + (gravity * weight + r.force.y) / all * dt);
 					// Torque over the moment of inertia is in rad/s^2; angularVelocity is in degrees a second.
 					r.angularVelocity += r.torque / inertia(r, all) * dt * 180 / (float)Math.PI;
@@ -207,10 +244,12 @@ namespace UnityEngine
 			List<Rigidbody2D> dynamic = roots.Where(r => !r.isKinematic).ToList();
 			ILookup<Rigidbody2D, Collider2D> parts = solid.Where(c => owners[c] != null).ToLookup(c => owners[c]);
 			// Dynamic bodies are pushed out of static and kinematic solid colliders and settle flat on
-			// them: on their wheels, or on their roof past 90 degrees.
+			// them (on their wheels, or on their roof past 90 degrees) when what holds them up is under
+			// their centre; held at one side only, their weight tips them over its edge.
 			foreach (Rigidbody2D r in dynamic)
 			{
 				bool ground = false;
+				float left = float.MaxValue, right = float.MinValue;
 				foreach (Collider2D c in parts[r])
 				{
 					box b = new box(c, r);
@@ -220,12 +259,23 @@ namespace UnityEngine
 						if (d.x == 0 && d.y == 0) continue;
 						push(r, d);
 						b = new box(c, r);
-						ground |= d.y > 0;
+						if (d.y > 0)
+						{
+							ground = true;
+							left = Math.Min(left, fixeds[i].x0);
+							right = Math.Max(right, fixeds[i].x1);
+						}
 						// On its own box rather than on its wheels, it does not slide.
 						if (d.y > 0 && c.go == r.go) r.velocity = new Vector2(0, r.velocity.y);
 					}
 				}
 				if (!ground) continue;
+				float x = r.transform.position.x, edge = Math.Max(left, Math.Min(right, x));
+				if (edge != x)
+				{
+					r.angularVelocity += -gravity * weights[r] * (edge - x) / inertia(r, masses[r]) * dt * 180 / (float)Math.PI;
+					continue;
+				}
 				// It turns about its lowest point, which stays on the ground.
 				float a = r.rotation, flat = Math.Abs(a) <= 90 ? 0 : a > 0 ? 180 : -180, low = parts[r].Min(c => new box(c, r).y0);
 				r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, (flat - a) / 4), r.transform.lr);
