@@ -49,20 +49,21 @@ public class boot
 	public void the_host_keeps_the_save_between_launches()
 	{
 		File.Delete(host.savefile);
-		// A first run from standard input: the sample session ends level 1 with a medal.
+		// A first run from standard input: level 1 started, then left by pause and exit, spends a life.
 		game.reset();
-		Console.SetIn(new StreamReader(Path.Combine(AppContext.BaseDirectory, "../../../../example/session.txt")));
+		Console.SetIn(new StringReader("wait 5\nclick play\nwait 1\nclick levelbt1\nwait 1\nclick start\nclick gas\nclick gas\nwait 4\nclick pause\nclick guipause/exit"));
 		Assert.Equal(0, host.Main(new string[0]));
-		string medal = PlayerPrefs.GetString("country1").Split(';')[1].Split(',')[2];
-		int coins = PlayerPrefs.GetInt("nbrmoney");
-		Assert.Contains(medal, new[] { "o", "a", "b" });
+		Assert.Equal("country", Application.loadedLevelName);
+		float stamp = PlayerPrefs.GetFloat("startaddlife");
+		Assert.Equal(4, PlayerPrefs.GetInt("nbrlife"));
+		Assert.NotEqual(0, stamp);
 		// The next launch reads the file before the title: the save is kept, not seeded again.
 		game.reset();
 		Console.SetIn(new StringReader("wait 1"));
 		host.Main(new string[0]);
 		File.Delete(host.savefile);
-		Assert.Equal(medal, PlayerPrefs.GetString("country1").Split(';')[1].Split(',')[2]);
-		Assert.Equal(coins, PlayerPrefs.GetInt("nbrmoney"));
+		Assert.Equal(4, PlayerPrefs.GetInt("nbrlife"));
+		Assert.Equal(stamp, PlayerPrefs.GetFloat("startaddlife"));
 		game.noerrors();
 	}
 
