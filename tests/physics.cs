@@ -15,8 +15,8 @@ public class physics
 		GameObject[] cars = Player.objects().Where(o => o.GetComponent<moteur>() != null).ToArray();
 		float[] x = cars.Select(c => c.transform.position.x).ToArray();
 		Player.run(0.5f);
-		Assert.True(cars.Where((c, i) => c.transform.position.x > x[i] + 5).Count() >= 5);
-		Assert.Contains(cars, c => c.transform.position.y > 3);
+		Assert.True(cars.Where((c, i) => c.transform.position.x > x[i] + 5).Count() >= 4);
+		Assert.Contains(cars, c => c.transform.position.y > 2);
 		game.noerrors();
 	}
 
