@@ -97,8 +97,9 @@ namespace UnityEngine
 					}
 					else if (a0 < lo || a0 > hi) continue;
 					if (t0 > t1) continue;
-					min = Math.Min(min, Math.Min(a1 + (b1 - a1) * t0, a1 + (b1 - a1) * t1));
-					max = Math.Max(max, Math.Max(a1 + (b1 - a1) * t0, a1 + (b1 - a1) * t1));
+					float p = a1 + (b1 - a1) * t0, q = a1 + (b1 - a1) * t1;
+					min = Math.Min(min, Math.Min(p, q));
+					max = Math.Max(max, Math.Max(p, q));
 				}
 				return (min, max);
 			}
