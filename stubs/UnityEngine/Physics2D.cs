@@ -8,9 +8,10 @@
 // that lies over the other box, and settle flat on them (on their wheels, or on their roof) when
 // what holds them up is under their centre. Held at one side only, a body is not levelled and
 // keeps its spin: its weight tips it over the edge toward its free side until that side meets the
-// ground. Dynamic bodies that meet are pushed apart by their masses. A wheel joint's motor spins
-// its wheel and drives its car along x on the ground; otherwise the wheel rolls with its car. A
-// point raycast.
+// ground. Dynamic bodies that meet are pushed apart by their masses; one held up by another (a car
+// on a car) and not by the ground settles on it, or tips over its edge, in the same way. A wheel
+// joint's motor spins its wheel and drives its car along x on the ground, or while the wheel rests
+// on another body (over its middle); otherwise the wheel rolls with its car. A point raycast.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -193,6 +194,23 @@ namespace UnityEngine
 			q.velocity = vq;
 		}
 
+		/// <summary>A body held up between left and right settles flat (on its wheels, or on its roof past
+		/// 90 degrees) when its centre is over them; else its weight tips it over the edge.</summary>
+		static void settle(Rigidbody2D r, float left, float right, float weight, float all, IEnumerable<Collider2D> parts)
+		{
+			float x = r.transform.position.x, edge = Math.Max(left, Math.Min(right, x));
+			if (edge != x)
+			{
+				r.angularVelocity += -gravity * weight * (edge - x) / inertia(r, all) * Time.fixedDeltaTime * 180 / (float)Math.PI;
+				return;
+			}
+			// It turns about its lowest point, which stays where it rests.
+			float a = r.rotation, flat = Math.Abs(a) <= 90 ? 0 : a > 0 ? 180 : -180, low = parts.Min(c => new box(c, r).y0);
+			r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, (flat - a) / 4), r.transform.lr);
+			r.transform.position = r.transform.position + new Vector3(0, low - parts.Min(c => new box(c, r).y0), 0);
+			r.angularVelocity = 0;
+		}
+
 		internal static void step()
 		{
 			float dt = Time.fixedDeltaTime;
@@ -244,6 +262,7 @@ namespace UnityEngine
 			List<box> fixeds = statics.Select(c => new box(c, owners[c])).ToList();
 			List<Rigidbody2D> dynamic = roots.Where(r => !r.isKinematic).ToList();
 			ILookup<Rigidbody2D, Collider2D> parts = solid.Where(c => owners[c] != null).ToLookup(c => owners[c]);
+			HashSet<Rigidbody2D> grounded = new HashSet<Rigidbody2D>();
 			// Dynamic bodies are pushed out of static and kinematic solid colliders and settle flat on
 			// them (on their wheels, or on their roof past 90 degrees) when what holds them up is under
 			// their centre; held at one side only, their weight tips them over its edge.
@@ -271,19 +290,11 @@ namespace UnityEngine
 					}
 				}
 				if (!ground) continue;
-				float x = r.transform.position.x, edge = Math.Max(left, Math.Min(right, x));
-				if (edge != x)
-				{
-					r.angularVelocity += -gravity * weights[r] * (edge - x) / inertia(r, masses[r]) * dt * 180 / (float)Math.PI;
-					continue;
-				}
-				// It turns about its lowest point, which stays on the ground.
-				float a = r.rotation, flat = Math.Abs(a) <= 90 ? 0 : a > 0 ? 180 : -180, low = parts[r].Min(c => new box(c, r).y0);
-				r.transform.localRotation = Quaternion.mul(Quaternion.axis(0, 0, 1, (flat - a) / 4), r.transform.lr);
-				r.transform.position = r.transform.position + new Vector3(0, low - parts[r].Min(c => new box(c, r).y0), 0);
-				r.angularVelocity = 0;
+				grounded.Add(r);
+				settle(r, left, right, weights[r], masses[r], parts[r]);
 			}
-			// A joint with its motor on drives its car along x while its wheel (its solid box) is on the ground.
+			// A joint with its motor on drives its car along x while its wheel (its solid box) is on the
+			// ground, or rests on another body (a car): it touches one of its solid boxes above its middle.
 			List<(Rigidbody2D car, WheelJoint2D joint, float radius, bool ground)> wheels = new List<(Rigidbody2D, WheelJoint2D, float, bool)>();
 			foreach (Rigidbody2D r in dynamic)
 				foreach (WheelJoint2D j in r.go.GetComponents<WheelJoint2D>())
@@ -292,19 +303,32 @@ namespace UnityEngine
 					if (c == null) continue;
 					float radius = Math.Abs(c.size.x * c.transform.lossyScale.x) / 2;
 					box b = new box(c, r);
-					bool ground = statics.Where((s, i) => !ignored(c, s) && b.touches(fixeds[i])).Any();
+					bool ground = statics.Where((s, i) => !ignored(c, s) && b.touches(fixeds[i])).Any()
+						|| dynamic.Where(o => o != r).SelectMany(o => parts[o].Select(k => (k, o: new box(k, o))))
+							.Any(k => !ignored(c, k.k) && b.touches(k.o) && b.y0 + b.y1 > k.o.y0 + k.o.y1);
 					wheels.Add((r, j, radius, ground));
 					if (j.useMotor && ground) r.velocity = new Vector2(-j.motor.motorSpeed * (float)Math.PI / 180 * radius, r.velocity.y);
 				}
 			// Dynamic bodies that meet, after the drive, so that a car that meets something is slowed.
+			// One held up by another (and not by the ground) settles on it as on the ground.
+			Dictionary<Rigidbody2D, (float left, float right)> held = new Dictionary<Rigidbody2D, (float, float)>();
 			for (int i = 0; i < dynamic.Count; i++)
 				for (int k = i + 1; k < dynamic.Count; k++)
 					foreach (Collider2D a in parts[dynamic[i]])
 						foreach (Collider2D b in parts[dynamic[k]])
 						{
-							Vector2 d = ignored(a, b) ? Vector2.zero : new box(a, dynamic[i]).outof(new box(b, dynamic[k]));
-							if (d.x != 0 || d.y != 0) meet(dynamic[i], dynamic[k], d);
+							box p = new box(a, dynamic[i]), q = new box(b, dynamic[k]);
+							Vector2 d = ignored(a, b) ? Vector2.zero : p.outof(q);
+							if (d.x == 0 && d.y == 0) continue;
+							meet(dynamic[i], dynamic[k], d);
+							if (d.y == 0) continue;
+							(Rigidbody2D top, box under) = d.y > 0 ? (dynamic[i], q) : (dynamic[k], p);
+							(float left, float right) h;
+							if (!held.TryGetValue(top, out h)) h = (float.MaxValue, float.MinValue);
+							held[top] = (Math.Min(h.left, under.x0), Math.Max(h.right, under.x1));
 						}
+			foreach (KeyValuePair<Rigidbody2D, (float left, float right)> h in held)
+				if (!grounded.Contains(h.Key)) settle(h.Key, h.Value.left, h.Value.right, weights[h.Key], masses[h.Key], parts[h.Key]);
 			// A wheel spins at its motor's speed in the air, and rolls with its car otherwise, so that
 			// it keeps no stale spin for the motor to start from.
 			foreach ((Rigidbody2D car, WheelJoint2D joint, float radius, bool ground) w in wheels)
