@@ -304,8 +304,8 @@ namespace UnityEngine
 					float radius = Math.Abs(c.size.x * c.transform.lossyScale.x) / 2;
 					box b = new box(c, r);
 					bool ground = statics.Where((s, i) => !ignored(c, s) && b.touches(fixeds[i])).Any()
-						|| dynamic.Where(o => o != r).SelectMany(o => parts[o].Select(k => (k, o: new box(k, o))))
-							.Any(k => !ignored(c, k.k) && b.touches(k.o) && b.y0 + b.y1 > k.o.y0 + k.o.y1);
+						|| dynamic.Where(o => o != r).SelectMany(o => parts[o].Select(k => (k, under: new box(k, o))))
+							.Any(u => !ignored(c, u.k) && b.touches(u.under) && b.y0 + b.y1 > u.under.y0 + u.under.y1);
 					wheels.Add((r, j, radius, ground));
 					if (j.useMotor && ground) r.velocity = new Vector2(-j.motor.motorSpeed * (float)Math.PI / 180 * radius, r.velocity.y);
 				}
