@@ -236,8 +236,9 @@ public class @global : MonoBehaviour
 		// The size is 51: one blank slot plus 10 categories times 5 powers. Adding a car without
 		// enlarging the array throws IndexOutOfRangeException.
 		datacar = new Datacar[51];
-		// idatacar is static and is never reset here. The catalogue depends on it being 0 when
-		// this point is reached, so that the slot indices match the layout.
+		// idatacar is static: it is reset here, so that a second Main in the same process fills
+		// the catalogue from slot 0 again and the slot indices match the layout.
+		idatacar = 0;
 		datacar[idatacar] = new Datacar();
 		idatacar++;
 		// The index of a car is its category position times 5, plus its power. For example,

@@ -26,6 +26,10 @@ public class boot
 		Assert.Equal("C", @global.datacar[13].categorie);
 		Assert.Equal(3, @global.datacar[13].power);
 		Assert.Equal("bmw-x5m", @global.datacar[10].ressource);
+		// A second launch in the same process builds the same catalogue.
+		game.launch();
+		Player.frame();
+		Assert.Equal("Alfa Romeo", @global.datacar[13].marque);
 		game.noerrors();
 	}
 

@@ -21,7 +21,6 @@ static class game
 	/// <summary>The game's statics as a new process has them, and the output kept in lines.</summary>
 	public static void reset()
 	{
-		@global.idatacar = 0;
 		@global.globalready = true;
 		@global.facebookconnect = false;
 		@global.newmusic = 0;
