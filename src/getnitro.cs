@@ -99,8 +99,8 @@ public class getnitro : MonoBehaviour
 			// The gauge is capped at 4.
 			if (vgestionscript.nbrnitro + valeurnitro >= 4)
 			{
+				vgestionscript.notusednitro = vgestionscript.notusednitro + (vgestionscript.nbrnitro + valeurnitro - 4);
 				vgestionscript.nbrnitro = 4;
-				vgestionscript.notusednitro = vgestionscript.notusednitro + (4 - vgestionscript.nbrnitro + valeurnitro);
 			}
 			else
 			{
@@ -120,8 +120,8 @@ public class getnitro : MonoBehaviour
 			((AudioSource)GetComponentInChildren(typeof(AudioSource))).Play();
 			if (vgestionscript.nbrnitro + valeurnitro >= 4)
 			{
+				vgestionscript.notusednitro = vgestionscript.notusednitro + (vgestionscript.nbrnitro + valeurnitro - 4);
 				vgestionscript.nbrnitro = 4;
-				vgestionscript.notusednitro = vgestionscript.notusednitro + (4 - vgestionscript.nbrnitro + valeurnitro);
 			}
 			else
 			{

@@ -129,9 +129,11 @@ public class physics
 		Assert.Equal(1, gestion.nbrnitro);
 		Assert.Equal(y - 1000, bottle.transform.position.y);
 		gestion.nbrnitro = 3.75f;
+		float unused = gestion.notusednitro;
 		game.player.transform.position = new Vector3(half.transform.position.x, 1, 0);
 		Player.run(0.1f);
 		Assert.Equal(4, gestion.nbrnitro);
+		Assert.Equal(unused + 0.25f, gestion.notusednitro);
 		game.player.GetComponent<moteur>().lap = 2;
 		Player.run(0.1f);
 		Assert.Equal(y, bottle.transform.position.y);
