@@ -89,12 +89,13 @@ public class getnitro : MonoBehaviour
 	public virtual void OnTriggerEnter2D(Collider2D other)
 	{
 		// Only a car with mode "player" whose grandparent is departvoitures collects it. Hiding
-		// the bottle stops repeat pickups.
+		// the bottle stops repeat pickups until uplap laps after the one it is taken on.
 		if (nitrotransform.position.y == starty && other.transform.parent != null && other.transform.parent.parent != null && other.transform.parent.parent.name == "departvoitures" && ((moteur)other.GetComponent(typeof(moteur))).mode == "player")
 		{
 			Vector3 position = nitrotransform.position;
 			position.y = nitrotransform.position.y - 1000;
 			nitrotransform.position = position;
+			oldlap = vgestionscript.lap;
 			((AudioSource)GetComponentInChildren(typeof(AudioSource))).Play();
 			// The gauge is capped at 4.
 			if (vgestionscript.nbrnitro + valeurnitro >= 4)
@@ -117,6 +118,7 @@ public class getnitro : MonoBehaviour
 			Vector3 position = nitrotransform.position;
 			position.y = nitrotransform.position.y - 1000;
 			nitrotransform.position = position;
+			oldlap = vgestionscript.lap;
 			((AudioSource)GetComponentInChildren(typeof(AudioSource))).Play();
 			if (vgestionscript.nbrnitro + valeurnitro >= 4)
 			{

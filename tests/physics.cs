@@ -137,6 +137,18 @@ public class physics
 		game.player.GetComponent<moteur>().lap = 2;
 		Player.run(0.1f);
 		Assert.Equal(y, bottle.transform.position.y);
+		// Skipped on lap 2 and taken on lap 3, it is counted once and comes back on lap 4.
+		gestion.nbrnitro = 0;
+		game.player.transform.position = new Vector3(20, 1, 0);
+		game.player.GetComponent<moteur>().lap = 3;
+		Player.run(0.1f);
+		game.player.transform.position = new Vector3(bottle.transform.position.x, 1, 0);
+		Player.run(0.1f);
+		Assert.Equal(1, gestion.nbrnitro);
+		game.player.transform.position = new Vector3(20, 1, 0);
+		game.player.GetComponent<moteur>().lap = 4;
+		Player.run(0.1f);
+		Assert.Equal(y, bottle.transform.position.y);
 		game.noerrors();
 	}
 
