@@ -69,7 +69,7 @@ public class sandstorm : MonoBehaviour {
 	sandrendacolor = sandrend.material.color.a;
 
 // The storm fades in over its first 3 seconds at a rate of 1/3 per second, and fades out over its
-// last 3 seconds at 1/3.5 per second.
+// last 3 seconds at the same rate.
 if (tempsstorm - (dureestorm - 3) >= Time.time){
 	if (sandrendacolor < 1){
 	float vcc = sandrendacolor + Time.deltaTime / 3;
@@ -79,7 +79,7 @@ if (tempsstorm - (dureestorm - 3) >= Time.time){
 	
 	if (tempsstorm - 3 <= Time.time){
 	if (sandrendacolor > 0){
-	float vcc =  sandrendacolor - Time.deltaTime / 3.5f;
+	float vcc =  sandrendacolor - Time.deltaTime / 3;
 	Color vcv = sandrend.material.color;vcv.a = vcc;sandrend.material.color = vcv;
 	}
 	}

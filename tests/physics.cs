@@ -215,6 +215,14 @@ public class physics
 		Player.run(0.2f);
 		Assert.Equal("sol", game.find<collroue>(Player.path(game.player) + "/rouearriere").realgrounded);
 		Assert.True(game.player.rigidbody2D.velocity.x > 1);
+		// A full storm in its last 3 s fades out to nothing.
+		Color full = storm.renderer.material.color;
+		full.a = 1;
+		storm.renderer.material.color = full;
+		typeof(sandstorm).GetField("dureestorm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(storm, 6);
+		typeof(sandstorm).GetField("tempsstorm", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(storm, Time.time + 3);
+		Player.run(3.1f);
+		Assert.InRange(storm.renderer.material.color.a, -0.05f, 0.05f);
 		game.noerrors();
 	}
 
