@@ -1,6 +1,4 @@
 using System;
-using Boo.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
 
@@ -45,7 +43,7 @@ public class moteur : MonoBehaviour
 
 	private AudioSource enginesounddec;
 
-	private JointMotor2D c;
+	private JointMotor2D suspensionmotor;
 
 	private int vitesseroueavant;
 
@@ -137,8 +135,7 @@ public class moteur : MonoBehaviour
 
 	public virtual void Start()
 	{
-		bool flag = true;
-		vgestionscript = (gestionscript)((Component)Camera.main).GetComponent(typeof(gestionscript));
+		vgestionscript = (gestionscript)Camera.main.GetComponent(typeof(gestionscript));
 		cartransform = transform;
 		lap = 1;
 		// A car that starts behind x = 0 begins on lap 0, so its first crossing of x = 0 brings it
@@ -150,7 +147,7 @@ public class moteur : MonoBehaviour
 		// The parent object's name is expected to be a three-character prefix followed by the
 		// start slot number, for example "car4" gives 4; any other suffix makes the parse fail or
 		// give a wrong index into voiture.
-		numerodepart = UnityBuiltins.parseInt(((UnityEngine.Object)cartransform.parent).name.Remove(0, 3));
+		numerodepart = UnityBuiltins.parseInt(cartransform.parent.name.Remove(0, 3));
 		acceleration = 1900 + vgestionscript.voiture[numerodepart].carpower * 100;
 		vitessemax = 180 + vgestionscript.voiture[numerodepart].carpower * 10;
 		jumprotation = 450000 + vgestionscript.voiture[numerodepart].carpower * 50000;
@@ -172,55 +169,35 @@ public class moteur : MonoBehaviour
 			// each pickup roll rarer. Example: leveltab[5] = 10 and carpower 3 gives 20000 / (9.5
 			// + 3) = 1600, so Random.Range(0, 1600) rarely lands in the small windows tested
 			// below.
-			carbonus = (int)Mathf.Floor(20000f / (UnityBuiltins.parseInt(vgestionscript.leveltab[5]) * 0.95f + (float)vgestionscript.voiture[numerodepart].carpower));
+			carbonus = (int)Mathf.Floor(20000f / (UnityBuiltins.parseInt(vgestionscript.leveltab[5]) * 0.95f + vgestionscript.voiture[numerodepart].carpower));
 		}
-		roueavant = GameObject.Find("/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name + "/roueavant");
+		roueavant = GameObject.Find("/departvoitures/car" + numerodepart + "/" + cartransform.name + "/roueavant");
 		roueavantx = roueavant.transform.localPosition.x;
 		roueavanty = roueavant.transform.localPosition.y;
-		rouearriere = GameObject.Find("/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name + "/rouearriere");
+		rouearriere = GameObject.Find("/departvoitures/car" + numerodepart + "/" + cartransform.name + "/rouearriere");
 		rouearrierex = rouearriere.transform.localPosition.x;
 		rouearrierey = rouearriere.transform.localPosition.y;
-		echappement = GameObject.Find("/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name + "/echappement");
-		affplace = GameObject.Find("/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name + "/affplace");
+		echappement = GameObject.Find("/departvoitures/car" + numerodepart + "/" + cartransform.name + "/echappement");
+		affplace = GameObject.Find("/departvoitures/car" + numerodepart + "/" + cartransform.name + "/affplace");
 		affplacetext = (TextMesh)affplace.GetComponent(typeof(TextMesh));
-		((Renderer)(MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder = ((Renderer)(SpriteRenderer)roueavant.GetComponent(typeof(SpriteRenderer))).sortingOrder - 1;
+		((MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder = ((SpriteRenderer)roueavant.GetComponent(typeof(SpriteRenderer))).sortingOrder - 1;
 		// The order of the components matters: the first WheelJoint2D drives the front wheel and
 		// the second drives the rear, and the first AudioSource is the accelerating sound and the
 		// second the decelerating one.
-		suspensiontab = (UnityScript.Lang.Array)((Component)this).GetComponents(typeof(WheelJoint2D));
-		object obj = suspensiontab[0];
-		if (!(obj is WheelJoint2D))
-		{
-			obj = RuntimeServices.Coerce(obj, typeof(WheelJoint2D));
-		}
-		suspensionavant = (WheelJoint2D)obj;
-		object obj2 = suspensiontab[1];
-		if (!(obj2 is WheelJoint2D))
-		{
-			obj2 = RuntimeServices.Coerce(obj2, typeof(WheelJoint2D));
-		}
-		suspensionarriere = (WheelJoint2D)obj2;
-		enginesoundtab = (UnityScript.Lang.Array)((Component)this).GetComponents(typeof(AudioSource));
-		object obj3 = enginesoundtab[0];
-		if (!(obj3 is AudioSource))
-		{
-			obj3 = RuntimeServices.Coerce(obj3, typeof(AudioSource));
-		}
-		enginesoundacc = (AudioSource)obj3;
-		object obj4 = enginesoundtab[1];
-		if (!(obj4 is AudioSource))
-		{
-			obj4 = RuntimeServices.Coerce(obj4, typeof(AudioSource));
-		}
-		enginesounddec = (AudioSource)obj4;
-		c = suspensionavant.motor;
-		// JointMotor2D is a struct, so it is copied out, edited and written back; changing c alone
-		// would not reach the joint.
-		c.maxMotorTorque = 5e+04f;
-		suspensionavant.motor = c;
-		c = suspensionarriere.motor;
-		c.maxMotorTorque = 5e+04f;
-		suspensionarriere.motor = c;
+		suspensiontab = GetComponents(typeof(WheelJoint2D));
+		suspensionavant = (WheelJoint2D)suspensiontab[0];
+		suspensionarriere = (WheelJoint2D)suspensiontab[1];
+		enginesoundtab = GetComponents(typeof(AudioSource));
+		enginesoundacc = (AudioSource)enginesoundtab[0];
+		enginesounddec = (AudioSource)enginesoundtab[1];
+		suspensionmotor = suspensionavant.motor;
+		// JointMotor2D is a struct, so it is copied out, edited and written back; changing
+		// suspensionmotor alone would not reach the joint.
+		suspensionmotor.maxMotorTorque = 50000f;
+		suspensionavant.motor = suspensionmotor;
+		suspensionmotor = suspensionarriere.motor;
+		suspensionmotor.maxMotorTorque = 50000f;
+		suspensionarriere.motor = suspensionmotor;
 		dorespawn = false;
 		respawnenter = false;
 		respawnexit = true;
@@ -230,8 +207,8 @@ public class moteur : MonoBehaviour
 		multivit = 1f;
 		// Bot speed multiplier grows with map and level: countrymap 2, numlevel 4 gives
 		// 0.018181818 * 15, about 0.27. It is halved on easy difficulty.
-		calculmultivit = 0.018181818f * (float)(vgestionscript.countrymap * 11 - 11 + vgestionscript.numlevel);
-		if (vgestionscript.aleaeasy == flag)
+		calculmultivit = 0.018181818f * (vgestionscript.countrymap * 11 - 11 + vgestionscript.numlevel);
+		if (vgestionscript.aleaeasy)
 		{
 			calculmultivit /= 2f;
 		}
@@ -239,7 +216,6 @@ public class moteur : MonoBehaviour
 
 	public virtual void Update()
 	{
-		bool flag = true;
 		godroite = false;
 		gogauche = false;
 		// lapsize is copied from the manager on the first Update, not in Start, because the
@@ -260,7 +236,7 @@ public class moteur : MonoBehaviour
 		{
 			affplacetext.text = string.Empty + vgestionscript.voiture[numerodepart].place;
 		}
-		vitessevoiture = ((Component)this).rigidbody2D.velocity.x;
+		vitessevoiture = rigidbody2D.velocity.x;
 		positionvoiturex = cartransform.position.x;
 		positionvoiturey = cartransform.position.y;
 		// Bots use the level multiplier only when they are ahead of the player (or the multiplier
@@ -279,41 +255,37 @@ public class moteur : MonoBehaviour
 		// units horizontally, each wheel is snapped back to its anchor height or its starting x.
 		if (roueavant.transform.localPosition.y < suspensionavant.anchor.y - 0.4f || !(roueavant.transform.localPosition.y <= suspensionavant.anchor.y + 0.4f))
 		{
-			float y = suspensionavant.anchor.y;
 			Vector3 localPosition = roueavant.transform.localPosition;
-			localPosition.y = y;
+			localPosition.y = suspensionavant.anchor.y;
 			roueavant.transform.localPosition = localPosition;
 		}
 		if (roueavant.transform.localPosition.x < roueavantx - 0.2f || !(roueavant.transform.localPosition.x <= roueavantx + 0.2f))
 		{
-			float x = roueavantx;
-			Vector3 localPosition2 = roueavant.transform.localPosition;
-			localPosition2.x = x;
-			roueavant.transform.localPosition = localPosition2;
+			Vector3 localPosition = roueavant.transform.localPosition;
+			localPosition.x = roueavantx;
+			roueavant.transform.localPosition = localPosition;
 		}
 		if (rouearriere.transform.localPosition.y < suspensionarriere.anchor.y - 0.4f || !(rouearriere.transform.localPosition.y <= suspensionarriere.anchor.y + 0.4f))
 		{
-			float y2 = suspensionarriere.anchor.y;
-			Vector3 localPosition3 = rouearriere.transform.localPosition;
-			localPosition3.y = y2;
-			rouearriere.transform.localPosition = localPosition3;
+			Vector3 localPosition = rouearriere.transform.localPosition;
+			localPosition.y = suspensionarriere.anchor.y;
+			rouearriere.transform.localPosition = localPosition;
 		}
 		if (rouearriere.transform.localPosition.x < rouearrierex - 0.2f || !(rouearriere.transform.localPosition.x <= rouearrierex + 0.2f))
 		{
-			float x2 = rouearrierex;
-			Vector3 localPosition4 = rouearriere.transform.localPosition;
-			localPosition4.x = x2;
-			rouearriere.transform.localPosition = localPosition4;
+			Vector3 localPosition = rouearriere.transform.localPosition;
+			localPosition.x = rouearrierex;
+			rouearriere.transform.localPosition = localPosition;
 		}
 		// On entering any non-moving state, velocities are saved once and the bodies are made
 		// kinematic. The nomovepause flag keeps later frames from overwriting the saved values
 		// with zeros.
-		if ((vgestionscript.modemove == "pause" || vgestionscript.modemove == "finish" || vgestionscript.modemove == "continue" || vgestionscript.modemove == "gameover") && !nomovepause && !((Component)this).rigidbody2D.isKinematic)
+		if ((vgestionscript.modemove == "pause" || vgestionscript.modemove == "finish" || vgestionscript.modemove == "continue" || vgestionscript.modemove == "gameover") && !nomovepause && !rigidbody2D.isKinematic)
 		{
 			nomovepause = true;
-			oldcarvelocity = ((Component)this).rigidbody2D.velocity;
-			oldcarangularvelocity = ((Component)this).rigidbody2D.angularVelocity;
-			((Component)this).rigidbody2D.isKinematic = true;
+			oldcarvelocity = rigidbody2D.velocity;
+			oldcarangularvelocity = rigidbody2D.angularVelocity;
+			rigidbody2D.isKinematic = true;
 			oldroueavantvelocity = roueavant.rigidbody2D.velocity;
 			oldroueavantangularvelocity = roueavant.rigidbody2D.angularVelocity;
 			roueavant.rigidbody2D.isKinematic = true;
@@ -327,12 +299,12 @@ public class moteur : MonoBehaviour
 		{
 			// The saved velocities are restored only if this car was frozen by the pause above, so
 			// a car that is kinematic for other reasons is left alone.
-			if (nomovepause == flag && ((Component)this).rigidbody2D.isKinematic == flag)
+			if (nomovepause && rigidbody2D.isKinematic)
 			{
 				nomovepause = false;
-				((Component)this).rigidbody2D.isKinematic = false;
-				((Component)this).rigidbody2D.velocity = oldcarvelocity;
-				((Component)this).rigidbody2D.angularVelocity = oldcarangularvelocity;
+				rigidbody2D.isKinematic = false;
+				rigidbody2D.velocity = oldcarvelocity;
+				rigidbody2D.angularVelocity = oldcarangularvelocity;
 				roueavant.rigidbody2D.isKinematic = false;
 				roueavant.rigidbody2D.velocity = oldroueavantvelocity;
 				roueavant.rigidbody2D.angularVelocity = oldroueavantangularvelocity;
@@ -342,7 +314,7 @@ public class moteur : MonoBehaviour
 				enginesoundacc.Play();
 				enginesounddec.Play();
 			}
-			if (vgestionscript.voiture[numerodepart].donitro == flag)
+			if (vgestionscript.voiture[numerodepart].donitro)
 			{
 				gonitro = true;
 				// Nitro lasts 3 seconds. The one-time 20-unit push is skipped when the car is
@@ -356,20 +328,20 @@ public class moteur : MonoBehaviour
 				{
 					GameObject.Find("/guicamera/sound/nitro").audio.Play();
 				}
-				if (!(((Component)this).rigidbody2D.rotation >= 90f) && !(((Component)this).rigidbody2D.rotation <= -90f))
+				if (!(rigidbody2D.rotation >= 90f) && !(rigidbody2D.rotation <= -90f))
 				{
 					roueavant.rigidbody2D.velocity = roueavant.rigidbody2D.velocity + (Vector2)cartransform.TransformDirection(20f, 0f, 0f);
 					rouearriere.rigidbody2D.velocity = rouearriere.rigidbody2D.velocity + (Vector2)cartransform.TransformDirection(20f, 0f, 0f);
 				}
 			}
-			if (gonitro == flag && !(vgestionscript.voiture[numerodepart].timenitro >= Time.time))
+			if (gonitro && !(vgestionscript.voiture[numerodepart].timenitro >= Time.time))
 			{
 				gonitro = false;
 				((SpriteRenderer)roueavant.GetComponent(typeof(SpriteRenderer))).color = new Color(1f, 1f, 1f, 1f);
 				((SpriteRenderer)rouearriere.GetComponent(typeof(SpriteRenderer))).color = new Color(1f, 1f, 1f, 1f);
 				((ParticleSystem)echappement.GetComponent(typeof(ParticleSystem))).startColor = new Color(0.8f, 0.8f, 0.8f, 0.5f);
 			}
-			if (vgestionscript.openbonus1 == flag && vgestionscript.voiture[numerodepart].dobonus1 == flag)
+			if (vgestionscript.openbonus1 && vgestionscript.voiture[numerodepart].dobonus1)
 			{
 				vgestionscript.voiture[numerodepart].timebonus1 = Time.time + 10f;
 				tlerpbonus1 = 0f;
@@ -382,22 +354,19 @@ public class moteur : MonoBehaviour
 			{
 				roueavant.rigidbody2D.velocity = roueavant.rigidbody2D.velocity + (Vector2)cartransform.TransformDirection(100f * Time.fixedDeltaTime, 0f, 0f);
 				rouearriere.rigidbody2D.velocity = rouearriere.rigidbody2D.velocity + (Vector2)cartransform.TransformDirection(100f * Time.fixedDeltaTime, 0f, 0f);
-				float y3 = cartransform.position.y + 10f * Time.fixedDeltaTime;
 				Vector3 position = cartransform.position;
-				position.y = y3;
+				position.y = cartransform.position.y + 10f * Time.fixedDeltaTime;
 				cartransform.position = position;
 				tlerpbonus1 += Time.fixedDeltaTime * 3f;
 				cartransform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(2.5f, 2.5f, 1f), tlerpbonus1);
 				roueavant.transform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(1.5f, 1.5f, 1f), tlerpbonus1);
 				rouearriere.transform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(1.5f, 1.5f, 1f), tlerpbonus1);
-				float y4 = Mathf.Lerp(roueavanty, roueavanty - 0.3f, tlerpbonus1);
 				Vector2 anchor = suspensionavant.anchor;
-				anchor.y = y4;
+				anchor.y = Mathf.Lerp(roueavanty, roueavanty - 0.3f, tlerpbonus1);
 				suspensionavant.anchor = anchor;
-				float y5 = Mathf.Lerp(rouearrierey, rouearrierey - 0.3f, tlerpbonus1);
-				Vector2 anchor2 = suspensionarriere.anchor;
-				anchor2.y = y5;
-				suspensionarriere.anchor = anchor2;
+				anchor = suspensionarriere.anchor;
+				anchor.y = Mathf.Lerp(rouearrierey, rouearrierey - 0.3f, tlerpbonus1);
+				suspensionarriere.anchor = anchor;
 				((ParticleSystem)echappement.GetComponent(typeof(ParticleSystem))).startSize = 20f;
 				((ParticleSystem)echappement.GetComponent(typeof(ParticleSystem))).emissionRate = 20f;
 				roueavant.rigidbody2D.mass = 550f;
@@ -413,20 +382,18 @@ public class moteur : MonoBehaviour
 				cartransform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(2.5f, 2.5f, 1f), tlerpbonus1);
 				roueavant.transform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(1.5f, 1.5f, 1f), tlerpbonus1);
 				rouearriere.transform.localScale = Vector3.Lerp(new Vector3(1f, 1f, 1f), new Vector3(1.5f, 1.5f, 1f), tlerpbonus1);
-				float y6 = Mathf.Lerp(roueavanty, roueavanty - 0.3f, tlerpbonus1);
-				Vector2 anchor3 = suspensionavant.anchor;
-				anchor3.y = y6;
-				suspensionavant.anchor = anchor3;
-				float y7 = Mathf.Lerp(rouearrierey, rouearrierey - 0.3f, tlerpbonus1);
-				Vector2 anchor4 = suspensionarriere.anchor;
-				anchor4.y = y7;
-				suspensionarriere.anchor = anchor4;
+				Vector2 anchor = suspensionavant.anchor;
+				anchor.y = Mathf.Lerp(roueavanty, roueavanty - 0.3f, tlerpbonus1);
+				suspensionavant.anchor = anchor;
+				anchor = suspensionarriere.anchor;
+				anchor.y = Mathf.Lerp(rouearrierey, rouearrierey - 0.3f, tlerpbonus1);
+				suspensionarriere.anchor = anchor;
 				((ParticleSystem)echappement.GetComponent(typeof(ParticleSystem))).startSize = 5f;
 				((ParticleSystem)echappement.GetComponent(typeof(ParticleSystem))).emissionRate = 5f;
 				roueavant.rigidbody2D.mass = 500f;
 				rouearriere.rigidbody2D.mass = 500f;
 			}
-			if (vgestionscript.openbonus2 == flag && vgestionscript.voiture[numerodepart].dobonus2 == flag)
+			if (vgestionscript.openbonus2 && vgestionscript.voiture[numerodepart].dobonus2)
 			{
 				// Missile targets are the cars up to three places ahead. Slots with no car ahead
 				// aim at pitstopfin, and the leader fires all three there. Slot 0 is skipped, so
@@ -478,45 +445,45 @@ public class moteur : MonoBehaviour
 				}
 				missile = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/missile"), cartransform.position, Quaternion.identity);
 				((missilescript)missile.GetComponent(typeof(missilescript))).target = targetmissile1;
-				((missilescript)missile.GetComponent(typeof(missilescript))).carvelocity = ((Component)this).rigidbody2D.velocity;
+				((missilescript)missile.GetComponent(typeof(missilescript))).carvelocity = rigidbody2D.velocity;
 				((missilescript)missile.GetComponent(typeof(missilescript))).numerodepart = numerodepart;
 				missile = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/missile"), new Vector2(cartransform.position.x - 2f, cartransform.position.y + 2f), Quaternion.identity);
 				((missilescript)missile.GetComponent(typeof(missilescript))).target = targetmissile2;
-				((missilescript)missile.GetComponent(typeof(missilescript))).carvelocity = ((Component)this).rigidbody2D.velocity;
+				((missilescript)missile.GetComponent(typeof(missilescript))).carvelocity = rigidbody2D.velocity;
 				((missilescript)missile.GetComponent(typeof(missilescript))).numerodepart = numerodepart;
 				missile = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/missile"), new Vector2(cartransform.position.x - 2f, cartransform.position.y - 2f), Quaternion.identity);
 				((missilescript)missile.GetComponent(typeof(missilescript))).target = targetmissile3;
-				((missilescript)missile.GetComponent(typeof(missilescript))).carvelocity = ((Component)this).rigidbody2D.velocity;
+				((missilescript)missile.GetComponent(typeof(missilescript))).carvelocity = rigidbody2D.velocity;
 				((missilescript)missile.GetComponent(typeof(missilescript))).numerodepart = numerodepart;
 				// The 8-second timer is checked by the bot roll below, which keeps a bot from
 				// re-arming the pickup while it is still running.
 				vgestionscript.voiture[numerodepart].timebonus2 = Time.time + 8f;
 				vgestionscript.voiture[numerodepart].dobonus2 = false;
 			}
-			if (vgestionscript.openbonus3 == flag && vgestionscript.voiture[numerodepart].dobonus3 == flag)
+			if (vgestionscript.openbonus3 && vgestionscript.voiture[numerodepart].dobonus3)
 			{
 				casebox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/casebox"), new Vector2(cartransform.position.x + 5f, cartransform.position.y + 5f), Quaternion.identity);
-				((casescript)casebox.GetComponent(typeof(casescript))).lanceurbox = "/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name;
+				((casescript)casebox.GetComponent(typeof(casescript))).lanceurbox = "/departvoitures/car" + numerodepart + "/" + cartransform.name;
 				((casescript)casebox.GetComponent(typeof(casescript))).flags = vgestionscript.voiture[numerodepart].flags;
 				((casescript)casebox.GetComponent(typeof(casescript))).numerodepart = numerodepart;
 				casebox.rigidbody2D.velocity = (Vector2)cartransform.TransformDirection(Vector3.right * 10f);
 				casebox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/casebox"), new Vector2(cartransform.position.x + 11f, cartransform.position.y + 7f), Quaternion.identity);
-				((casescript)casebox.GetComponent(typeof(casescript))).lanceurbox = "/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name;
+				((casescript)casebox.GetComponent(typeof(casescript))).lanceurbox = "/departvoitures/car" + numerodepart + "/" + cartransform.name;
 				((casescript)casebox.GetComponent(typeof(casescript))).flags = vgestionscript.voiture[numerodepart].flags;
 				((casescript)casebox.GetComponent(typeof(casescript))).numerodepart = numerodepart;
 				casebox = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/casebox"), new Vector2(cartransform.position.x + 17f, cartransform.position.y + 9f), Quaternion.identity);
-				((casescript)casebox.GetComponent(typeof(casescript))).lanceurbox = "/departvoitures/car" + numerodepart + "/" + ((UnityEngine.Object)cartransform).name;
+				((casescript)casebox.GetComponent(typeof(casescript))).lanceurbox = "/departvoitures/car" + numerodepart + "/" + cartransform.name;
 				((casescript)casebox.GetComponent(typeof(casescript))).flags = vgestionscript.voiture[numerodepart].flags;
 				((casescript)casebox.GetComponent(typeof(casescript))).numerodepart = numerodepart;
 				vgestionscript.voiture[numerodepart].timebonus3 = Time.time + 6f;
 				vgestionscript.voiture[numerodepart].dobonus3 = false;
 			}
-			if (vgestionscript.openbonus4 == flag && vgestionscript.voiture[numerodepart].dobonus4 == flag)
+			if (vgestionscript.openbonus4 && vgestionscript.voiture[numerodepart].dobonus4)
 			{
 				vgestionscript.zerogravity = true;
 				if (mode == "player")
 				{
-					bigbulle = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/bulle"), ((Component)this).transform.position, Quaternion.identity);
+					bigbulle = (GameObject)UnityEngine.Object.Instantiate(Resources.Load("deco/bulle"), transform.position, Quaternion.identity);
 					bigbulle.transform.parent = GameObject.Find("/guicamera").transform;
 					bigbulle.transform.localPosition = new Vector3(0f, 0f, 95f);
 					bigbulle.transform.localScale = new Vector3(3f, 3f, 1f);
@@ -532,7 +499,7 @@ public class moteur : MonoBehaviour
 				vgestionscript.voiture[numerodepart].timebonus4 = Time.time + 5f;
 				vgestionscript.voiture[numerodepart].dobonus4 = false;
 			}
-			if (vgestionscript.zerogravity == flag && vgestionscript.voiture[numerodepart].lanceurgravity == flag && !(vgestionscript.voiture[numerodepart].timebonus4 >= Time.time))
+			if (vgestionscript.zerogravity && vgestionscript.voiture[numerodepart].lanceurgravity && !(vgestionscript.voiture[numerodepart].timebonus4 >= Time.time))
 			{
 				vgestionscript.zerogravity = false;
 				vgestionscript.voiture[numerodepart].lanceurgravity = false;
@@ -540,7 +507,7 @@ public class moteur : MonoBehaviour
 			}
 			// Zero gravity affects every car except the owner. A gravityScale of 3 is taken as the
 			// normal value, so the bubble is added only once per activation.
-			if (vgestionscript.zerogravity == flag && roueavant.rigidbody2D.gravityScale == 3f && !vgestionscript.voiture[numerodepart].lanceurgravity)
+			if (vgestionscript.zerogravity && roueavant.rigidbody2D.gravityScale == 3f && !vgestionscript.voiture[numerodepart].lanceurgravity)
 			{
 				roueavant.rigidbody2D.gravityScale = 0f;
 				rouearriere.rigidbody2D.gravityScale = 0f;
@@ -549,7 +516,7 @@ public class moteur : MonoBehaviour
 				bulle.transform.localScale = cartransform.localScale;
 				bulle.transform.parent = cartransform;
 			}
-			else if (!vgestionscript.zerogravity || vgestionscript.voiture[numerodepart].lanceurgravity == flag)
+			else if (!vgestionscript.zerogravity || vgestionscript.voiture[numerodepart].lanceurgravity)
 			{
 				if (roueavant.rigidbody2D.gravityScale == 0f)
 				{
@@ -558,7 +525,7 @@ public class moteur : MonoBehaviour
 					UnityEngine.Object.Destroy(bulle);
 				}
 			}
-			if (vgestionscript.openbonus5 == flag && vgestionscript.voiture[numerodepart].dobonus5 == flag)
+			if (vgestionscript.openbonus5 && vgestionscript.voiture[numerodepart].dobonus5)
 			{
 				vgestionscript.voiture[numerodepart].timebonus5 = Time.time + 10f;
 				vgestionscript.voiture[numerodepart].dobonus5 = false;
@@ -572,9 +539,8 @@ public class moteur : MonoBehaviour
 				roueavant.layer = 20;
 				((SpriteRenderer)rouearriere.GetComponent(typeof(SpriteRenderer))).sortingOrder = 104;
 				rouearriere.layer = 20;
-				float a = 0.7f;
 				Color color = ((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).color;
-				color.a = a;
+				color.a = 0.7f;
 				((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).color = color;
 				((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).sortingOrder = 100;
 			}
@@ -606,21 +572,20 @@ public class moteur : MonoBehaviour
 			if (!(vgestionscript.voiture[numerodepart].timebonus5 >= Time.time) && vgestionscript.voiture[numerodepart].objetvoiture.layer == 20)
 			{
 				vgestionscript.voiture[numerodepart].objetvoiture.layer = 19;
-				((SpriteRenderer)roueavant.GetComponent(typeof(SpriteRenderer))).sortingOrder = ((Renderer)(MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder + 1;
+				((SpriteRenderer)roueavant.GetComponent(typeof(SpriteRenderer))).sortingOrder = ((MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder + 1;
 				roueavant.layer = 19;
-				((SpriteRenderer)rouearriere.GetComponent(typeof(SpriteRenderer))).sortingOrder = ((Renderer)(MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder + 1;
+				((SpriteRenderer)rouearriere.GetComponent(typeof(SpriteRenderer))).sortingOrder = ((MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder + 1;
 				rouearriere.layer = 19;
-				int a2 = 1;
-				Color color2 = ((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).color;
-				color2.a = a2;
-				((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).color = color2;
-				((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).sortingOrder = ((Renderer)(MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder - 3;
+				Color color = ((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).color;
+				color.a = 1;
+				((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).color = color;
+				((SpriteRenderer)vgestionscript.voiture[numerodepart].objetvoiture.GetComponent(typeof(SpriteRenderer))).sortingOrder = ((MeshRenderer)affplace.GetComponent(typeof(MeshRenderer))).sortingOrder - 3;
 			}
 			if (mode == "player")
 			{
 				godroite = vgestionscript.gas;
 				gogauche = vgestionscript.brake;
-				if (this.tutorespawn == flag && ((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(((Component)this).rigidbody2D.rotation < 60f) && !(((Component)this).rigidbody2D.rotation >= 180f) && godroite == flag)
+				if (this.tutorespawn && ((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(rigidbody2D.rotation < 60f) && !(rigidbody2D.rotation >= 180f) && godroite)
 				{
 					vgestionscript.dotutorespawn = true;
 					this.tutorespawn = false;
@@ -630,18 +595,16 @@ public class moteur : MonoBehaviour
 				// becomes 3 and lap goes up by 1.
 				if (!(cartransform.position.x < lapsize))
 				{
-					float y8 = cartransform.position.x - lapsize;
-					Vector3 position2 = cartransform.position;
-					position2.x = y8;
-					cartransform.position = position2;
+					Vector3 position = cartransform.position;
+					position.x = cartransform.position.x - lapsize;
+					cartransform.position = position;
 					lap++;
 				}
 				if (!(cartransform.position.x >= 0f) && lap >= 1)
 				{
-					float y9 = lapsize + cartransform.position.x;
-					Vector3 position3 = cartransform.position;
-					position3.x = y9;
-					cartransform.position = position3;
+					Vector3 position = cartransform.position;
+					position.x = lapsize + cartransform.position.x;
+					cartransform.position = position;
 					lap--;
 				}
 			}
@@ -650,36 +613,36 @@ public class moteur : MonoBehaviour
 				// Bot driving: accelerate when the rear wheel is grounded and the car is fairly
 				// level or both wheels touch the ground. In the air it pitches to stay between 10
 				// and 30 degrees.
-				if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && (((Component)this).rigidbody2D.rotation <= 30f || ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol"))
+				if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && (rigidbody2D.rotation <= 30f || ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol"))
 				{
 					godroite = true;
 				}
-				if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(((Component)this).rigidbody2D.rotation >= 10f))
+				if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(rigidbody2D.rotation >= 10f))
 				{
 					godroite = true;
 				}
-				if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(((Component)this).rigidbody2D.rotation <= 30f))
+				if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(rigidbody2D.rotation <= 30f))
 				{
 					gogauche = true;
 				}
 				if (vgestionscript.countrymap >= 3)
 				{
-					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && (((Component)this).rigidbody2D.rotation <= 30f || ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol"))
+					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && (rigidbody2D.rotation <= 30f || ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol"))
 					{
 						godroite = true;
 					}
-					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(((Component)this).rigidbody2D.rotation >= 10f))
+					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(rigidbody2D.rotation >= 10f))
 					{
 						godroite = true;
 					}
-					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(((Component)this).rigidbody2D.rotation <= 30f))
+					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol" && !(rigidbody2D.rotation <= 30f))
 					{
 						gogauche = true;
 					}
 				}
 				else if (vgestionscript.countrymap == 2)
 				{
-					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && (((Component)this).rigidbody2D.rotation <= 30f || ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol"))
+					if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && (rigidbody2D.rotation <= 30f || ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol"))
 					{
 						godroite = true;
 					}
@@ -694,31 +657,28 @@ public class moteur : MonoBehaviour
 				// 0.
 				if (!(cartransform.position.x < lapsize) && !(cartransform.position.x <= vgestionscript.positionxplayer + 30f))
 				{
-					float y10 = cartransform.position.x - lapsize;
-					Vector3 position4 = cartransform.position;
-					position4.x = y10;
-					cartransform.position = position4;
+					Vector3 position = cartransform.position;
+					position.x = cartransform.position.x - lapsize;
+					cartransform.position = position;
 					lap++;
 				}
 				if (!(cartransform.position.x <= lapsize - 10f) && !(cartransform.position.x >= vgestionscript.positionxplayer))
 				{
 					dobotnextlap = true;
 				}
-				if (dobotnextlap == flag && !(cartransform.position.x <= vgestionscript.positionxplayer))
+				if (dobotnextlap && !(cartransform.position.x <= vgestionscript.positionxplayer))
 				{
-					float y11 = cartransform.position.x - lapsize;
-					Vector3 position5 = cartransform.position;
-					position5.x = y11;
-					cartransform.position = position5;
+					Vector3 position = cartransform.position;
+					position.x = cartransform.position.x - lapsize;
+					cartransform.position = position;
 					lap++;
 					dobotnextlap = false;
 				}
 				if (!(cartransform.position.x >= -10f) && lap >= 1)
 				{
-					float y12 = lapsize + cartransform.position.x;
-					Vector3 position6 = cartransform.position;
-					position6.x = y12;
-					cartransform.position = position6;
+					Vector3 position = cartransform.position;
+					position.x = lapsize + cartransform.position.x;
+					cartransform.position = position;
 					lap--;
 				}
 				deltabonus += Time.deltaTime;
@@ -782,7 +742,7 @@ public class moteur : MonoBehaviour
 					enginesounddec.volume = volumeconcurrents;
 				}
 			}
-			if (godroite == flag && ((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && enginesoundacc.mute == flag)
+			if (godroite && ((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol" && enginesoundacc.mute)
 			{
 				if (!enginesounddec.mute)
 				{
@@ -801,7 +761,7 @@ public class moteur : MonoBehaviour
 			}
 			else if (!godroite || ((collroue)rouearriere.GetComponent(typeof(collroue))).grounded != "sol")
 			{
-				if (enginesounddec.mute == flag && ssdec == flag)
+				if (enginesounddec.mute && ssdec)
 				{
 					enginesounddec.time = tailleenginesound - enginesoundacc.time / enginesoundacc.pitch;
 					enginesounddec.mute = false;
@@ -824,79 +784,79 @@ public class moteur : MonoBehaviour
 			vitesserouearriere = (int)((Rigidbody2D)rouearriere.GetComponent(typeof(Rigidbody2D))).angularVelocity;
 			if (((collroue)rouearriere.GetComponent(typeof(collroue))).grounded == "sol")
 			{
-				if (godroite == flag && !(vitessevoiture >= -5f) && ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol")
+				if (godroite && !(vitessevoiture >= -5f) && ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol")
 				{
 					// The wheel motor speed is negative for forward travel. When braking with gas
 					// while moving backwards faster than 5, the push is ten times stronger.
-					vitesseroueavant = (int)((float)vitesseroueavant - (float)acceleration * 10f * multivit * Time.deltaTime);
-					c = suspensionavant.motor;
-					c.motorSpeed = (float)vitesseroueavant;
-					suspensionavant.motor = c;
-					vitesserouearriere = (int)((float)vitesserouearriere - (float)acceleration * 10f * multivit * Time.deltaTime);
-					c = suspensionarriere.motor;
-					c.motorSpeed = (float)vitesserouearriere;
-					suspensionarriere.motor = c;
+					vitesseroueavant = (int)(vitesseroueavant - acceleration * 10f * multivit * Time.deltaTime);
+					suspensionmotor = suspensionavant.motor;
+					suspensionmotor.motorSpeed = vitesseroueavant;
+					suspensionavant.motor = suspensionmotor;
+					vitesserouearriere = (int)(vitesserouearriere - acceleration * 10f * multivit * Time.deltaTime);
+					suspensionmotor = suspensionarriere.motor;
+					suspensionmotor.motorSpeed = vitesserouearriere;
+					suspensionarriere.motor = suspensionmotor;
 				}
-				if (godroite == flag && gonitro == flag && !(vitessevoiture > multivit * (float)vitessemax * 2f))
+				if (godroite && gonitro && !(vitessevoiture > multivit * vitessemax * 2f))
 				{
-					vitesseroueavant = (int)((float)vitesseroueavant - (float)acceleration * 2f * multivit * Time.deltaTime);
-					c = suspensionavant.motor;
-					c.motorSpeed = (float)vitesseroueavant;
-					suspensionavant.motor = c;
-					vitesserouearriere = (int)((float)vitesserouearriere - (float)acceleration * 2f * multivit * Time.deltaTime);
-					c = suspensionarriere.motor;
-					c.motorSpeed = (float)vitesserouearriere;
-					suspensionarriere.motor = c;
-					((Component)this).rigidbody2D.AddRelativeForce(new Vector2(1E+05f * Time.deltaTime, 0f));
+					vitesseroueavant = (int)(vitesseroueavant - acceleration * 2f * multivit * Time.deltaTime);
+					suspensionmotor = suspensionavant.motor;
+					suspensionmotor.motorSpeed = vitesseroueavant;
+					suspensionavant.motor = suspensionmotor;
+					vitesserouearriere = (int)(vitesserouearriere - acceleration * 2f * multivit * Time.deltaTime);
+					suspensionmotor = suspensionarriere.motor;
+					suspensionmotor.motorSpeed = vitesserouearriere;
+					suspensionarriere.motor = suspensionmotor;
+					rigidbody2D.AddRelativeForce(new Vector2(100000f * Time.deltaTime, 0f));
 				}
-				else if (godroite == flag && !(((Component)this).transform.localScale.x < 1.1f) && !(vitessevoiture > multivit * (float)vitessemax * 2f))
+				else if (godroite && !(transform.localScale.x < 1.1f) && !(vitessevoiture > multivit * vitessemax * 2f))
 				{
-					vitesseroueavant = (int)((float)vitesseroueavant - (float)acceleration * multivit * Time.deltaTime);
-					c = suspensionavant.motor;
-					c.motorSpeed = (float)vitesseroueavant;
-					suspensionavant.motor = c;
-					vitesserouearriere = (int)((float)vitesserouearriere - (float)acceleration * multivit * Time.deltaTime);
-					c = suspensionarriere.motor;
-					c.motorSpeed = (float)vitesserouearriere;
-					suspensionarriere.motor = c;
-					((Component)this).rigidbody2D.AddRelativeForce(new Vector2(1E+05f * Time.deltaTime, 0f));
+					vitesseroueavant = (int)(vitesseroueavant - acceleration * multivit * Time.deltaTime);
+					suspensionmotor = suspensionavant.motor;
+					suspensionmotor.motorSpeed = vitesseroueavant;
+					suspensionavant.motor = suspensionmotor;
+					vitesserouearriere = (int)(vitesserouearriere - acceleration * multivit * Time.deltaTime);
+					suspensionmotor = suspensionarriere.motor;
+					suspensionmotor.motorSpeed = vitesserouearriere;
+					suspensionarriere.motor = suspensionmotor;
+					rigidbody2D.AddRelativeForce(new Vector2(100000f * Time.deltaTime, 0f));
 				}
-				else if (godroite == flag && !gonitro && !(vitessevoiture > multivit * (float)vitessemax))
+				else if (godroite && !gonitro && !(vitessevoiture > multivit * vitessemax))
 				{
-					vitesseroueavant = (int)((float)vitesseroueavant - (float)acceleration * multivit * Time.deltaTime);
-					c = suspensionavant.motor;
-					c.motorSpeed = (float)vitesseroueavant;
-					suspensionavant.motor = c;
-					vitesserouearriere = (int)((float)vitesserouearriere - (float)acceleration * multivit * Time.deltaTime);
-					c = suspensionarriere.motor;
-					c.motorSpeed = (float)vitesserouearriere;
-					suspensionarriere.motor = c;
+					vitesseroueavant = (int)(vitesseroueavant - acceleration * multivit * Time.deltaTime);
+					suspensionmotor = suspensionavant.motor;
+					suspensionmotor.motorSpeed = vitesseroueavant;
+					suspensionavant.motor = suspensionmotor;
+					vitesserouearriere = (int)(vitesserouearriere - acceleration * multivit * Time.deltaTime);
+					suspensionmotor = suspensionarriere.motor;
+					suspensionmotor.motorSpeed = vitesserouearriere;
+					suspensionarriere.motor = suspensionmotor;
 				}
 				else
 				{
 					godroite = false;
 				}
-				if (gogauche == flag && !(vitessevoiture <= 5f) && ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol")
+				if (gogauche && !(vitessevoiture <= 5f) && ((collroue)roueavant.GetComponent(typeof(collroue))).grounded == "sol")
 				{
-					vitesseroueavant = (int)((float)vitesseroueavant + (float)acceleration * 10f * Time.deltaTime);
-					c = suspensionavant.motor;
-					c.motorSpeed = (float)vitesseroueavant;
-					suspensionavant.motor = c;
-					vitesserouearriere = (int)((float)vitesserouearriere + (float)acceleration * 10f * Time.deltaTime);
-					c = suspensionarriere.motor;
-					c.motorSpeed = (float)vitesserouearriere;
-					suspensionarriere.motor = c;
+					vitesseroueavant = (int)(vitesseroueavant + acceleration * 10f * Time.deltaTime);
+					suspensionmotor = suspensionavant.motor;
+					suspensionmotor.motorSpeed = vitesseroueavant;
+					suspensionavant.motor = suspensionmotor;
+					vitesserouearriere = (int)(vitesserouearriere + acceleration * 10f * Time.deltaTime);
+					suspensionmotor = suspensionarriere.motor;
+					suspensionmotor.motorSpeed = vitesserouearriere;
+					suspensionarriere.motor = suspensionmotor;
 				}
-				else if (gogauche == flag && !(vitessevoiture < (float)(-vitessemax / 10)))
+				else if (gogauche && !(vitessevoiture < -vitessemax / 10))
 				{
-					vitesseroueavant = (int)((float)vitesseroueavant + (float)acceleration * Time.deltaTime);
-					c = suspensionavant.motor;
-					c.motorSpeed = (float)vitesseroueavant;
-					suspensionavant.motor = c;
-					vitesserouearriere = (int)((float)vitesserouearriere + (float)acceleration * Time.deltaTime);
-					c = suspensionarriere.motor;
-					c.motorSpeed = (float)vitesserouearriere;
-					suspensionarriere.motor = c;
+					vitesseroueavant = (int)(vitesseroueavant + acceleration * Time.deltaTime);
+					suspensionmotor = suspensionavant.motor;
+					suspensionmotor.motorSpeed = vitesseroueavant;
+					suspensionavant.motor = suspensionmotor;
+					vitesserouearriere = (int)(vitesserouearriere + acceleration * Time.deltaTime);
+					suspensionmotor = suspensionarriere.motor;
+					suspensionmotor.motorSpeed = vitesserouearriere;
+					suspensionarriere.motor = suspensionmotor;
 				}
 				else
 				{
@@ -912,26 +872,26 @@ public class moteur : MonoBehaviour
 			{
 				suspensionavant.useMotor = false;
 				suspensionarriere.useMotor = false;
-				if (godroite == flag)
+				if (godroite)
 				{
-					((Component)this).rigidbody2D.AddTorque((float)jumprotation * ((Component)this).transform.localScale.x * Time.deltaTime);
+					rigidbody2D.AddTorque(jumprotation * transform.localScale.x * Time.deltaTime);
 				}
-				if (gogauche == flag)
+				if (gogauche)
 				{
-					((Component)this).rigidbody2D.AddTorque((float)(-jumprotation) * ((Component)this).transform.localScale.x * Time.deltaTime);
+					rigidbody2D.AddTorque(-jumprotation * transform.localScale.x * Time.deltaTime);
 				}
-				if (gonitro == flag || !(((Component)this).transform.localScale.x < 1.1f))
+				if (gonitro || !(transform.localScale.x < 1.1f))
 				{
-					((Component)this).rigidbody2D.AddForce(new Vector2(1E+05f * Time.deltaTime, 1E+05f * Time.deltaTime));
+					rigidbody2D.AddForce(new Vector2(100000f * Time.deltaTime, 100000f * Time.deltaTime));
 				}
 			}
 		}
-		if (respawnenter == flag && !dorespawn)
+		if (respawnenter && !dorespawn)
 		{
 			dorespawn = true;
 			timerespawn = Time.time + 1f;
 		}
-		if (respawnexit == flag && !(veriftimerespawn >= Time.time))
+		if (respawnexit && !(veriftimerespawn >= Time.time))
 		{
 			dorespawn = false;
 		}
@@ -941,19 +901,19 @@ public class moteur : MonoBehaviour
 		}
 		// A stuck car respawns after 1 second touching the ground with its body and no wheel on
 		// the ground. It is cancelled if another car occupies the spot 5 units above.
-		if (dorespawn == flag && !(timerespawn > Time.time))
+		if (dorespawn && !(timerespawn > Time.time))
 		{
 			for (int l = 1; l < vgestionscript.nbrvoiture; l++)
 			{
 				if (l != numerodepart)
 				{
-					if (!(vgestionscript.voiture[l].objetvoiture.transform.position.x + 5f <= ((Component)this).transform.position.x))
+					if (!(vgestionscript.voiture[l].objetvoiture.transform.position.x + 5f <= transform.position.x))
 					{
-						if (!(vgestionscript.voiture[l].objetvoiture.transform.position.x - 5f >= ((Component)this).transform.position.x))
+						if (!(vgestionscript.voiture[l].objetvoiture.transform.position.x - 5f >= transform.position.x))
 						{
-							if (!(vgestionscript.voiture[l].objetvoiture.transform.position.y + 3f <= ((Component)this).transform.position.y + 5f))
+							if (!(vgestionscript.voiture[l].objetvoiture.transform.position.y + 3f <= transform.position.y + 5f))
 							{
-								if (!(vgestionscript.voiture[l].objetvoiture.transform.position.y - 3f >= ((Component)this).transform.position.y + 5f))
+								if (!(vgestionscript.voiture[l].objetvoiture.transform.position.y - 3f >= transform.position.y + 5f))
 								{
 									dorespawn = false;
 								}
@@ -963,24 +923,21 @@ public class moteur : MonoBehaviour
 				}
 			}
 		}
-		if (dorespawn != flag || timerespawn > Time.time)
+		if (!dorespawn || timerespawn > Time.time)
 		{
 			return;
 		}
-		int x3 = 0;
-		Vector2 velocity = ((Component)this).rigidbody2D.velocity;
-		velocity.x = x3;
-		((Component)this).rigidbody2D.velocity = velocity;
-		float y13 = ((Component)this).transform.position.y + 5f;
-		Vector3 position7 = ((Component)this).transform.position;
-		position7.y = y13;
-		((Component)this).transform.position = position7;
-		int z = 0;
-		Quaternion rotation = ((Component)this).transform.rotation;
+		Vector2 velocity = rigidbody2D.velocity;
+		velocity.x = 0;
+		rigidbody2D.velocity = velocity;
+		Vector3 respawnposition = transform.position;
+		respawnposition.y = transform.position.y + 5f;
+		transform.position = respawnposition;
+		Quaternion rotation = transform.rotation;
 		// Only the z component of the quaternion is zeroed and it is not renormalised, so Unity
 		// normalises the rotation when it is assigned.
-		rotation.z = z;
-		((Component)this).transform.rotation = rotation;
+		rotation.z = 0;
+		transform.rotation = rotation;
 		dorespawn = false;
 		if (mode == "player")
 		{
@@ -996,21 +953,21 @@ public class moteur : MonoBehaviour
 	{
 		// Body contact with track pieces counts as stuck. The 0.1 s timer, checked through
 		// respawnexit, covers brief gaps between stay callbacks.
-		if (((UnityEngine.Object)other.transform).name == "EasyHill2DSegment" || ((UnityEngine.Object)other.transform).name == "damierbas" || ((UnityEngine.Object)other.transform).name == "pitstop" || ((UnityEngine.Object)other.transform).name == "pitstopfin" || ((UnityEngine.Object)other.transform).name == "magnetic")
+		if (other.transform.name == "EasyHill2DSegment" || other.transform.name == "damierbas" || other.transform.name == "pitstop" || other.transform.name == "pitstopfin" || other.transform.name == "magnetic")
 		{
 			respawnenter = true;
 			respawnexit = false;
 			veriftimerespawn = Time.time + 0.1f;
 		}
-		else if (mode == "player" && (UnityEngine.Object)other.transform.parent != (UnityEngine.Object)null && (UnityEngine.Object)other.transform.parent.parent != (UnityEngine.Object)null && ((UnityEngine.Object)other.transform.parent.parent).name == "departvoitures" && !(other.transform.position.x + 3f < cartransform.position.x))
+		else if (mode == "player" && other.transform.parent != null && other.transform.parent.parent != null && other.transform.parent.parent.name == "departvoitures" && !(other.transform.position.x + 3f < cartransform.position.x))
 		{
-			other.gameObject.rigidbody2D.AddTorque(5e+06f * Time.deltaTime);
+			other.gameObject.rigidbody2D.AddTorque(5000000f * Time.deltaTime);
 		}
 	}
 
 	public virtual void OnCollisionExit2D(Collision2D other)
 	{
-		if (((UnityEngine.Object)other.transform).name == "EasyHill2DSegment" || ((UnityEngine.Object)other.transform).name == "damierbas" || ((UnityEngine.Object)other.transform).name == "pitstop" || ((UnityEngine.Object)other.transform).name == "pitstopfin" || ((UnityEngine.Object)other.transform).name == "magnetic")
+		if (other.transform.name == "EasyHill2DSegment" || other.transform.name == "damierbas" || other.transform.name == "pitstop" || other.transform.name == "pitstopfin" || other.transform.name == "magnetic")
 		{
 			respawnenter = false;
 			respawnexit = true;
