@@ -60,7 +60,7 @@ public class storescript : MonoBehaviour
         }
         // && binds tighter than ||, so this reads as (country and its flag) or (level and its
         // flag). In any other scene the store is never shown.
-        if (scenename == "country" && ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).moneycameraover == true || scenename == "level" && ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).moneycameraover == true)
+        if (scenename == "country" && ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).moneycameraover == true || scenename == "level" && ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).moneycameraover == true)
         {
             // Scrolls the background texture by one full width every 20 seconds. tguifond stays in
             // (0, 1] so the offset never grows without bound.
@@ -96,10 +96,10 @@ public class storescript : MonoBehaviour
                 // neededmoney is read only when the store opens. A change made while it is open
                 // does not change the packs on offer.
                 if (scenename == "country")
-                    neededmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).neededmoney;
+                    neededmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).neededmoney;
                 else
                     if (scenename == "level")
-                        neededmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).neededmoney;
+                        neededmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).neededmoney;
                 // The four visible slots sit at x 0.05, 2.55, 5.05 and 7.55, each 2.5 apart. The
                 // free share pack is offered only for shortfalls of 20 or less, and only until the
                 // facebooksharecoins pref is set to 1 after a credited share.
@@ -193,13 +193,13 @@ public class storescript : MonoBehaviour
                         if (scenename == "country")
                         {
                             GameObject.Find("/Main Camera/sound/click").audio.Play();
-                            ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).moneycameraover = false;
+                            ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).moneycameraover = false;
                         }
                         else
                             if (scenename == "level")
                             {
                                 GameObject.Find("/guicamera/sound/click").audio.Play();
-                                ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).moneycameraover = false;
+                                ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).moneycameraover = false;
                             }
                     }
                     if (connectok == true)
@@ -267,98 +267,98 @@ public class storescript : MonoBehaviour
         {
             if (pack == "xs_coins_pack")
             {
-                ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 70;
+                ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 70;
                 // Saved straight away so the credit survives the app being closed.
-                PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
             }
             else
                 if (pack == "s_coins_pack")
                 {
-                    ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 300;
-                    PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                    ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 300;
+                    PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
                 }
                 else
                     if (pack == "m_coins_pack")
                     {
-                        ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 1000;
-                        PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                        ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 1000;
+                        PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
                     }
                     else
                         if (pack == "l_coins_pack")
                         {
-                            ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 3000;
-                            PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                            ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 3000;
+                            PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
                         }
                         else
                             if (pack == "xl_coins_pack")
                             {
-                                ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 9000;
-                                PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                                ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 9000;
+                                PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
                             }
                             else
                                 if (pack == "xxl_coins_pack")
                                 {
-                                    ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 30000;
-                                    PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                                    ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 30000;
+                                    PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
                                 }
                                 else
                                     if (pack == "facebookpost_coins_pack")
                                     {
-                                        ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney + 20;
-                                        PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).nbrmoney);
+                                        ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney = ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney + 20;
+                                        PlayerPrefs.SetInt("nbrmoney", ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).nbrmoney);
                                         // Marks the share reward as used, which removes the share
                                         // pack from future openings.
                                         PlayerPrefs.SetInt("facebooksharecoins", 1);
                                     }
-            ((gestioncountry) ((Component) Camera.main).GetComponent(typeof(gestioncountry))).moneycameraover = false;
+            ((gestioncountry) Camera.main.GetComponent(typeof(gestioncountry))).moneycameraover = false;
         }
         else
             if (scenename == "level")
             {
                 if (pack == "xs_coins_pack")
                 {
-                    ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 70;
-                    PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                    ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 70;
+                    PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                 }
                 else
                     if (pack == "s_coins_pack")
                     {
-                        ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 300;
-                        PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                        ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 300;
+                        PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                     }
                     else
                         if (pack == "m_coins_pack")
                         {
-                            ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 1000;
-                            PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                            ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 1000;
+                            PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                         }
                         else
                             if (pack == "l_coins_pack")
                             {
-                                ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 3000;
-                                PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                                ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 3000;
+                                PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                             }
                             else
                                 if (pack == "xl_coins_pack")
                                 {
-                                    ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 9000;
-                                    PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                                    ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 9000;
+                                    PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                                 }
                                 else
                                     if (pack == "xxl_coins_pack")
                                     {
-                                        ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 30000;
-                                        PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                                        ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 30000;
+                                        PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                                     }
                                     else
                                         if (pack == "facebookpost_coins_pack")
                                         {
-                                            ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney + 20;
-                                            PlayerPrefs.SetInt("nbrmoney", ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).nbrmoney);
+                                            ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney = ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney + 20;
+                                            PlayerPrefs.SetInt("nbrmoney", ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).nbrmoney);
                                             // Same one-time share flag as in the country scene.
                                             PlayerPrefs.SetInt("facebooksharecoins", 1);
                                         }
-                ((gestionscript) ((Component) Camera.main).GetComponent(typeof(gestionscript))).moneycameraover = false;
+                ((gestionscript) Camera.main.GetComponent(typeof(gestionscript))).moneycameraover = false;
             }
     }
 
