@@ -33,34 +33,30 @@ public class movecamera : MonoBehaviour
 			if (objetsuivi != null)
 			{	
                 objetsuivitransform = objetsuivi.transform;
-                Vector3 vector = camtransform.position;
-                // The camera sits 5.5 units ahead of the target on x and 1 unit below it on y.
-                // Each axis is written on its own so z is kept.
-                float num = vector.x = objetsuivitransform.position.x + 5.5f;
-                Vector3 vector2 = camtransform.position = vector;
-                Vector3 vector3 = camtransform.position;
-                float num2 = vector3.y = objetsuivitransform.position.y - 1;
-                Vector3 vector4 = camtransform.position = vector3;
+                Vector3 position = camtransform.position;
+                // The camera sits 5.5 units ahead of the target on x and 1 unit below it on y, and
+                // keeps its z.
+                position.x = objetsuivitransform.position.x + 5.5f;
+                position.y = objetsuivitransform.position.y - 1;
+                camtransform.position = position;
 			}
 		}
 		else if (objetsuivi != null)
 		{
-            Vector3 vector5 = camtransform.position;
-            float num3 = vector5.x = objetsuivitransform.position.x + 5.5f;
-            Vector3 vector6 = camtransform.position = vector5;
+            Vector3 position = camtransform.position;
+            position.x = objetsuivitransform.position.x + 5.5f;
+            camtransform.position = position;
             // Any y scale other than 1 is used as the vertical offset instead. For example, a
             // scale of 2 puts the camera 2 units below the target.
             if (objetsuivitransform.localScale.y == 1)
             {
-                Vector3 vector7 = camtransform.position;
-                float num4 = vector7.y = objetsuivitransform.position.y - 1;
-                Vector3 vector8 = camtransform.position = vector7;
+                position.y = objetsuivitransform.position.y - 1;
+                camtransform.position = position;
             }
             else
             {
-                Vector3 vector9 = camtransform.position;
-                float num5 = vector9.y = objetsuivitransform.position.y - objetsuivitransform.localScale.y;
-                Vector3 vector10 = camtransform.position = vector9;
+                position.y = objetsuivitransform.position.y - objetsuivitransform.localScale.y;
+                camtransform.position = position;
             }
 			if (vgestionscript.vitesseplayer > 2)
 			{
@@ -90,17 +86,17 @@ public class movecamera : MonoBehaviour
 			{
 				Camera.main.orthographicSize =Camera.main.orthographicSize+0.006f;
 				fondcamera.camera.orthographicSize = fondcamera.camera.orthographicSize + 0.006f;
-                Vector3 vector11 = fondcamera.transform.localPosition;
-                float num6 = vector11.y = fondcamera.transform.localPosition.y - 1;
-                Vector3 vector12 = fondcamera.transform.localPosition = vector11;
+                Vector3 fondposition = fondcamera.transform.localPosition;
+                fondposition.y = fondcamera.transform.localPosition.y - 1;
+                fondcamera.transform.localPosition = fondposition;
 			}
 			else if (osize < Camera.main.orthographicSize -0.05f)
 			{
 			    Camera.main.orthographicSize = Camera.main.orthographicSize - 0.012f;
 				fondcamera.camera.orthographicSize = fondcamera.camera.orthographicSize - 0.012f;
-                Vector3 vector13 = fondcamera.transform.localPosition;
-                float num7 = vector13.y = fondcamera.transform.localPosition.y + 2;
-                Vector3 vector14 = fondcamera.transform.localPosition = vector13;
+                Vector3 fondposition = fondcamera.transform.localPosition;
+                fondposition.y = fondcamera.transform.localPosition.y + 2;
+                fondcamera.transform.localPosition = fondposition;
 			}
 		}
     }
