@@ -144,8 +144,8 @@ public class gestionscript : MonoBehaviour{
 
 	public virtual void Start(){
 		startlightsoundtab = (UnityScript.Lang.Array)guitableaulight.GetComponents(typeof(AudioSource));
-		this.startlight1 = (AudioSource)((object) startlightsoundtab[0]);
-		this.startlight2 = (AudioSource)((object) startlightsoundtab[1]);
+		this.startlight1 = (AudioSource)startlightsoundtab[0];
+		this.startlight2 = (AudioSource)startlightsoundtab[1];
 		// Objects on layers 19 and 20 never collide with each other in 2D physics.
 		Physics2D.IgnoreLayerCollision(19, 20);
 		modemove = "startaff";
@@ -161,7 +161,6 @@ public class gestionscript : MonoBehaviour{
 	/// t ping-pongs between roughly 0 and 1, taking 0.3 s per sweep.
 	/// </summary>
 	public virtual void Update(){
-			bool pe = true;
 			if(!(this.scaleloop))
 				this.t = this.t + Time.deltaTime / 0.3f;
 			else
@@ -174,7 +173,7 @@ public class gestionscript : MonoBehaviour{
 			// One-time race setup. cameraonbody stays empty until a player car is placed, so this
 			// branch runs only until the grid is built, and only once the global object reports it
 			// is ready. Every later frame takes the else branch.
-			if((this.cameraonbody == string.Empty) && (@global.globalready == pe)){
+			if((this.cameraonbody == string.Empty) && (@global.globalready)){
 				
 				this.countrymap = PlayerPrefs.GetInt("countrymap");
 				this.numlevel = PlayerPrefs.GetInt("numlevel");
@@ -219,19 +218,19 @@ public class gestionscript : MonoBehaviour{
 					// unlocked bonus digits, 4 lap count, 6-10 bot counts for power 1-5, 11 reward
 					// kind, 12 reward amount. Country fields used: 0 name, 4 car category, 6-8
 					// unlock flags.
-					this.countryleveltab = (string[])this.infocountrylevel.Split(new char[]{(";")[0]});
-					this.countrytab = (string[])this.countryleveltab[0].Split(new char[]{(",")[0]});
-					this.leveltab = (string[])this.countryleveltab[this.numlevel].Split(new char[]{(",")[0]});
+					this.countryleveltab = this.infocountrylevel.Split(";"[0]);
+					this.countrytab = this.countryleveltab[0].Split(","[0]);
+					this.leveltab = this.countryleveltab[this.numlevel].Split(","[0]);
 					
 					
 					
-					this.animfond = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("level/country" + this.countrymap + "/animfond"), new Vector2(this.fondcamera.transform.position.x, this.fondcamera.transform.position.y), Quaternion.identity);
+					this.animfond = (GameObject)Instantiate(Resources.Load("level/country" + this.countrymap + "/animfond"), new Vector2(this.fondcamera.transform.position.x, this.fondcamera.transform.position.y), Quaternion.identity);
 					this.animfond.transform.parent = this.fondcamera.transform;
 					this.animfond.transform.name = "animfond";
 					
 					
 					
-					this.terrain = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("level/country" + this.countrymap + "/terrain" + this.numlevel), new Vector2(25, 0), Quaternion.identity);
+					this.terrain = (GameObject)Instantiate(Resources.Load("level/country" + this.countrymap + "/terrain" + this.numlevel), new Vector2(25, 0), Quaternion.identity);
 					this.terrain.transform.name = "terrain";
 					
 					foreach(Transform terrainelement in this.terrain.transform){
@@ -239,27 +238,27 @@ public class gestionscript : MonoBehaviour{
 
 						GameObject element = null;
 						if((terrainelement.name == "pitstop") || (terrainelement.name == "pitstopfin")) {
-							element = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/ecurie"), this.transform.position, Quaternion.identity);
+							element = (GameObject)Instantiate(Resources.Load("deco/ecurie"), this.transform.position, Quaternion.identity);
 							element.transform.parent = terrainelement;
 							element.transform.localPosition = Vector3.zero;
 						}
 						else if(terrainelement.name == "nitrobtl") {
-							element = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/nitrobtladd"), this.transform.position, Quaternion.identity);
+							element = (GameObject)Instantiate(Resources.Load("deco/nitrobtladd"), this.transform.position, Quaternion.identity);
 							element.transform.parent = terrainelement;
 							element.transform.localPosition = Vector3.zero;
 						}
 						else if(terrainelement.name == "nitrobtl2") {
-							element = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/nitrobtl2add"), this.transform.position, Quaternion.identity);
+							element = (GameObject)Instantiate(Resources.Load("deco/nitrobtl2add"), this.transform.position, Quaternion.identity);
 							element.transform.parent = terrainelement;
 							element.transform.localPosition = Vector3.zero;
 						}
 						else if(terrainelement.name == "nitrobtl4") {
-							element = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/nitrobtl4add"), this.transform.position, Quaternion.identity);
+							element = (GameObject)Instantiate(Resources.Load("deco/nitrobtl4add"), this.transform.position, Quaternion.identity);
 							element.transform.parent = terrainelement;
 							element.transform.localPosition = Vector3.zero;
 						}
 						else if(terrainelement.name == "nitrobtl8") {
-							element = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/nitrobtl8add"), this.transform.position, Quaternion.identity);
+							element = (GameObject)Instantiate(Resources.Load("deco/nitrobtl8add"), this.transform.position, Quaternion.identity);
 							element.transform.parent = terrainelement;
 							element.transform.localPosition = Vector3.zero;
 						}
@@ -313,68 +312,68 @@ public class gestionscript : MonoBehaviour{
 					// Each country owns five consecutive datacar slots starting at 1 + (countrymap
 					// - 1) * 5. For example, countrymap 2 uses indices 6 to 10. The same five
 					// marks are placed on both boards of both pit buildings.
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques1/m1").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques1/m2").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques1/m3").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques1/m4").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques1/m5").transform;
 					marque.transform.localPosition = Vector3.zero;
 					
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques2/m1").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques2/m2").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques2/m3").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques2/m4").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstop/ecurie(Clone)/marques2/m5").transform;
 					marque.transform.localPosition = Vector3.zero;
 					
 					
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques1/m1").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques1/m2").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques1/m3").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques1/m4").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques1/m5").transform;
 					marque.transform.localPosition = Vector3.zero;
 					
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[1 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques2/m1").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[2 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques2/m2").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[3 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques2/m3").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[4 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques2/m4").transform;
 					marque.transform.localPosition = Vector3.zero;
-					marque = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
+					marque = (GameObject)Instantiate(Resources.Load("marque/" + @global.datacar[5 + (this.countrymap - 1) * 5].marque), this.transform.position, Quaternion.identity);
 					marque.transform.parent = GameObject.Find("/terrain/pitstopfin/ecurie(Clone)/marques2/m5").transform;
 					marque.transform.localPosition = Vector3.zero;
 					
@@ -406,7 +405,7 @@ public class gestionscript : MonoBehaviour{
 					this.affichelapbis.text = "1/" + this.maxlap;
 
 
-                    this.departvoitures = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/departvoitures"), new Vector2(this.pitstop.transform.position.x - 25, this.pitstop.transform.position.y + 1), Quaternion.identity);
+                    this.departvoitures = (GameObject)Instantiate(Resources.Load("deco/departvoitures"), new Vector2(this.pitstop.transform.position.x - 25, this.pitstop.transform.position.y + 1), Quaternion.identity);
 					this.departvoitures.transform.name = "departvoitures";
 					
 					
@@ -490,7 +489,7 @@ public class gestionscript : MonoBehaviour{
 						this.voiture[j].numerodepart = j;
 						this.voiture[j].carpower = @global.datacar[this.iracecar].power;
 						this.voiture[j].positiondepart = GameObject.Find("/departvoitures/car" + j);
-						this.voiture[j].objetvoiture = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("voitures/" + @global.datacar[this.iracecar].ressource), this.voiture[j].positiondepart.transform.position, Quaternion.identity);
+						this.voiture[j].objetvoiture = (GameObject)Instantiate(Resources.Load("voitures/" + @global.datacar[this.iracecar].ressource), this.voiture[j].positiondepart.transform.position, Quaternion.identity);
 						this.voiture[j].objetvoiture.transform.parent = this.voiture[j].positiondepart.transform;
 						this.voiture[j].objetvoiture.transform.name = @global.datacar[this.iracecar].ressource;
 						
@@ -512,7 +511,7 @@ public class gestionscript : MonoBehaviour{
 						
 						// When no player power is set, the camera follows the middle grid slot
 						// instead.
-						if ((this.playerpower == 0) && (j == Mathf.Floor((float)(this.nbrvoiture / 2))) && (this.cameraonbody == string.Empty)) {
+						if ((this.playerpower == 0) && (j == Mathf.Floor(this.nbrvoiture / 2)) && (this.cameraonbody == string.Empty)) {
 							this.startcarplace = j;
 							this.cameraonbody = "/departvoitures/car" + j + "/" + @global.datacar[this.iracecar].ressource;
 						}
@@ -533,11 +532,11 @@ public class gestionscript : MonoBehaviour{
 				
 				// The pause button toggles pause. It pauses only a running race ("move"): not
 				// before the start, nor under the no-life, continue, finish or game-over panel.
-				if((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).pause == pe) && (this.modemove == "move")) {
+				if((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).pause) && (this.modemove == "move")) {
 					this.modemove = "pause";
 					setlocalx(this.guipause, 0);
 				}
-				else if((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).pause == pe) && (this.modemove == "pause")) {
+				else if((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).pause) && (this.modemove == "pause")) {
 					this.modemove = "move";
 					setlocalx(this.guipause, -20);
 					setlocalx(this.guibuybonus, -80);
@@ -548,7 +547,7 @@ public class gestionscript : MonoBehaviour{
 				// One purchase attempt per press, for whatever item addmoneyitem names. Prices:
 				// nitro 2 coins for one (only while under 4), bonus 9 coins for 3 uses, life
 				// refill 18 coins. A continue costs 5 * (nbrcontinue + 1), so 5, 10, 15 and so on.
-				if((this.addmoneyitem != string.Empty) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).buymoneyitem == pe) && (this.modemove != string.Empty)) {
+				if((this.addmoneyitem != string.Empty) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).buymoneyitem) && (this.modemove != string.Empty)) {
 				    if ((this.addmoneyitem == "startnitro") && (this.nbrmoney >= 2)) {
 						if (this.nbrnitro < 4) {
 							this.nbrmoney = this.nbrmoney - 2;
@@ -586,7 +585,7 @@ public class gestionscript : MonoBehaviour{
 						PlayerPrefs.SetInt("nbrbonus1", this.nbrbonus1);
 						this.modemove = "move";
 						setlocalx(this.guibuybonus, -80);
-						UnityEngine.Object.Destroy((UnityEngine.Object)this.bonusimg);
+						UnityEngine.Object.Destroy(this.bonusimg);
 						this.addmoneyitem = string.Empty;
 					}
 					else if ((this.addmoneyitem == "bonus2") && (this.nbrmoney >= 9)) {
@@ -595,7 +594,7 @@ public class gestionscript : MonoBehaviour{
 						PlayerPrefs.SetInt("nbrbonus2", this.nbrbonus2);
 						this.modemove = "move";
 						setlocalx(this.guibuybonus, -80);
-						UnityEngine.Object.Destroy((UnityEngine.Object)this.bonusimg);
+						UnityEngine.Object.Destroy(this.bonusimg);
 						this.addmoneyitem = string.Empty;
 					}
 					else if ((this.addmoneyitem == "bonus3") && (this.nbrmoney >= 9)) {
@@ -604,7 +603,7 @@ public class gestionscript : MonoBehaviour{
 						PlayerPrefs.SetInt("nbrbonus3", this.nbrbonus3);
 						this.modemove = "move";
 						setlocalx(this.guibuybonus, -80);
-						UnityEngine.Object.Destroy((UnityEngine.Object)this.bonusimg);
+						UnityEngine.Object.Destroy(this.bonusimg);
 						this.addmoneyitem = string.Empty;
 					}
 					else if ((this.addmoneyitem == "bonus4") && (this.nbrmoney >= 9)) {
@@ -613,7 +612,7 @@ public class gestionscript : MonoBehaviour{
 						PlayerPrefs.SetInt("nbrbonus4", this.nbrbonus4);
 						this.modemove = "move";
 						setlocalx(this.guibuybonus, -80);
-						UnityEngine.Object.Destroy((UnityEngine.Object)this.bonusimg);
+						UnityEngine.Object.Destroy(this.bonusimg);
 						this.addmoneyitem = string.Empty;
 					}
 					else if ((this.addmoneyitem == "bonus5") && (this.nbrmoney >= 9)) {
@@ -622,7 +621,7 @@ public class gestionscript : MonoBehaviour{
 						PlayerPrefs.SetInt("nbrbonus5", this.nbrbonus5);
 						this.modemove = "move";
 						setlocalx(this.guibuybonus, -80);
-						UnityEngine.Object.Destroy((UnityEngine.Object)this.bonusimg);
+						UnityEngine.Object.Destroy(this.bonusimg);
 						this.addmoneyitem = string.Empty;
 					}
 					else if ((this.addmoneyitem == "buylife") && (this.nbrmoney >= 18)) {
@@ -720,7 +719,7 @@ public class gestionscript : MonoBehaviour{
 							// Country 1 shows tutorial overlays by pausing the race. Level 1 shows
 							// one on a respawn request, level 2 after notusednitro reaches 6, and
 							// the odd levels 3 to 11 once after 6 s of racing.
-							if (this.numlevel == 1 && this.dotutorespawn == pe) {
+							if (this.numlevel == 1 && this.dotutorespawn) {
 								this.dotutorespawn = false;
 								this.modemove = "pause";
 								UnityEngine.Object.Instantiate(Resources.Load("deco/tutorespawn"), new Vector3(-1000, 0, -10), Quaternion.identity);
@@ -732,7 +731,7 @@ public class gestionscript : MonoBehaviour{
 								UnityEngine.Object.Instantiate(Resources.Load("deco/tutonitro"), new Vector3(-1000, 0, -10), Quaternion.identity);
 								this.tutoenplace = true;
 							}
-							else if ((this.miseenplacetuto == pe) && ((this.modemove == "move") && (this.racetime >= 6))) {
+							else if ((this.miseenplacetuto) && ((this.modemove == "move") && (this.racetime >= 6))) {
 								this.modemove = "pause";
 								UnityEngine.Object.Instantiate(Resources.Load("deco/tuto" + this.numlevel), new Vector3(-1000, 0, -10), Quaternion.identity);
 								this.tutoenplace = true;
@@ -746,7 +745,7 @@ public class gestionscript : MonoBehaviour{
 						// Any pending purchase is dropped while racing. The buy prompts below set
 						// it again.
 						this.addmoneyitem = string.Empty;
-						if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).nitroicone == pe) && (this.nbrnitro >= 1) && (this.modemove == "move")) {
+						if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).nitroicone) && (this.nbrnitro >= 1) && (this.modemove == "move")) {
 							this.nbrnitro = this.nbrnitro - 1;
 							this.notusednitro = 0;
 							this.eventdata = "nitro";
@@ -757,10 +756,10 @@ public class gestionscript : MonoBehaviour{
 						// charge (country 1 is free), its cooldown time has passed, and 5 s of
 						// racing have elapsed (letsrock). With no charges left, the same press
 						// opens the buy panel and pauses instead.
-						if ((this.openbonus1 == pe) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus1 == pe)
+						if ((this.openbonus1) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus1)
 							&& ((this.nbrbonus1 >= 1) || (this.countrymap == 1))
 							&& (!(this.voiture[this.startcarplace].timebonus1 >= Time.time))
-							&& (this.modemove == "move") && (this.letsrock == pe)) {
+							&& (this.modemove == "move") && (this.letsrock)) {
 							if (this.countrymap != 1) {
 								this.nbrbonus1 = this.nbrbonus1 - 1;
 								PlayerPrefs.SetInt("nbrbonus1", this.nbrbonus1);
@@ -768,21 +767,21 @@ public class gestionscript : MonoBehaviour{
 							this.eventdata = "bonus1";
 							this.voiture[this.startcarplace].dobonus1 = true;
 						}
-						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus1 == pe) && (this.nbrbonus1 == 0) && (!(this.voiture[this.startcarplace].timebonus1 >= Time.time)) && (this.letsrock == pe)) {
+						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus1) && (this.nbrbonus1 == 0) && (!(this.voiture[this.startcarplace].timebonus1 >= Time.time)) && (this.letsrock)) {
 							this.addmoneyitem = "bonus1";
 							setlocalx(this.guibuybonus, 0);
 							this.modemove = "pause";
 							((TextMesh)GameObject.Find("/guicamera/guibuybonus/titre").GetComponent(typeof(TextMesh))).text = "Add BigFoot";
-							this.bonusimg = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/bonus1"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
+							this.bonusimg = (GameObject)Instantiate(Resources.Load("deco/bonus1"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
 							this.bonusimg.transform.localScale = new Vector2(1.7f, 1.7f);
 							((MeshRenderer)GameObject.Find("/bonus1(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder = (((MeshRenderer)GameObject.Find("/bonus1(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder + 1);
 							setalpha(this.bonusimg, 0.3f);
 						}
 						
-						if ((this.openbonus2 == pe) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus2 == pe)
+						if ((this.openbonus2) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus2)
 							&& ((this.nbrbonus2 >= 1) || (this.countrymap == 1))
 							&& (!(this.voiture[this.startcarplace].timebonus2 >= Time.time))
-							&& (this.modemove == "move") && (this.letsrock == pe)) {
+							&& (this.modemove == "move") && (this.letsrock)) {
 							if (this.countrymap != 1) {
 								this.nbrbonus2 = this.nbrbonus2 - 1;
 								PlayerPrefs.SetInt("nbrbonus2", this.nbrbonus2);
@@ -790,21 +789,21 @@ public class gestionscript : MonoBehaviour{
 							this.eventdata = "bonus2";
 							this.voiture[this.startcarplace].dobonus2 = true;
 						}
-						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus2 == pe) && (this.nbrbonus2 == 0) && (!(this.voiture[this.startcarplace].timebonus2 >= Time.time)) && (this.letsrock == pe)) {
+						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus2) && (this.nbrbonus2 == 0) && (!(this.voiture[this.startcarplace].timebonus2 >= Time.time)) && (this.letsrock)) {
 							this.addmoneyitem = "bonus2";
 							setlocalx(this.guibuybonus, 0);
 							this.modemove = "pause";
 							((TextMesh)GameObject.Find("/guicamera/guibuybonus/titre").GetComponent(typeof(TextMesh))).text = "Add S. Missile";
-							this.bonusimg = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/bonus2"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
+							this.bonusimg = (GameObject)Instantiate(Resources.Load("deco/bonus2"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
 							this.bonusimg.transform.localScale = new Vector2(1.7f, 1.7f);
 							((MeshRenderer)GameObject.Find("/bonus2(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder = (((MeshRenderer)GameObject.Find("/bonus2(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder + 1);
 							setalpha(this.bonusimg, 0.3f);
 						}
 						
-						if ((this.openbonus3 == pe) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus3 == pe)
+						if ((this.openbonus3) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus3)
 							&& ((this.nbrbonus3 >= 1) || (this.countrymap == 1))
 							&& (!(this.voiture[this.startcarplace].timebonus3 >= Time.time))
-							&& (this.modemove == "move") && (this.letsrock == pe)) {
+							&& (this.modemove == "move") && (this.letsrock)) {
 							if (this.countrymap != 1) {
 								this.nbrbonus3 = this.nbrbonus3 - 1;
 								PlayerPrefs.SetInt("nbrbonus3", this.nbrbonus3);
@@ -812,21 +811,21 @@ public class gestionscript : MonoBehaviour{
 							this.eventdata = "bonus3";
 							this.voiture[this.startcarplace].dobonus3 = true;
 						}
-						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus3 == pe) && (this.nbrbonus3 == 0) && (!(this.voiture[this.startcarplace].timebonus3 >= Time.time)) && (this.letsrock == pe)) {
+						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus3) && (this.nbrbonus3 == 0) && (!(this.voiture[this.startcarplace].timebonus3 >= Time.time)) && (this.letsrock)) {
 							this.addmoneyitem = "bonus3";
 							setlocalx(this.guibuybonus, 0);
 							this.modemove = "pause";
 							((TextMesh)GameObject.Find("/guicamera/guibuybonus/titre").GetComponent(typeof(TextMesh))).text = "Add Wood Box";
-							this.bonusimg = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/bonus3"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
+							this.bonusimg = (GameObject)Instantiate(Resources.Load("deco/bonus3"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
 							this.bonusimg.transform.localScale = new Vector2(1.7f, 1.7f);
 							((MeshRenderer)GameObject.Find("/bonus3(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder = (((MeshRenderer)GameObject.Find("/bonus3(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder + 1);
 							setalpha(this.bonusimg, 0.3f);
 						}
 						
-						if ((this.openbonus4 == pe) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus4 == pe)
+						if ((this.openbonus4) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus4)
 							&& ((this.nbrbonus4 >= 1) || (this.countrymap == 1))
 							&& (!(this.voiture[this.startcarplace].timebonus4 >= Time.time))
-							&& (this.modemove == "move") && (this.letsrock == pe)) {
+							&& (this.modemove == "move") && (this.letsrock)) {
 							if (this.countrymap != 1) {
 								this.nbrbonus4 = this.nbrbonus4 - 1;
 								PlayerPrefs.SetInt("nbrbonus4", this.nbrbonus4);
@@ -834,21 +833,21 @@ public class gestionscript : MonoBehaviour{
 							this.eventdata = "bonus4";
 							this.voiture[this.startcarplace].dobonus4 = true;
 						}
-						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus4 == pe) && (this.nbrbonus4 == 0) && (!(this.voiture[this.startcarplace].timebonus4 >= Time.time)) && (this.letsrock == pe)) {
+						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus4) && (this.nbrbonus4 == 0) && (!(this.voiture[this.startcarplace].timebonus4 >= Time.time)) && (this.letsrock)) {
 							this.addmoneyitem = "bonus4";
 							setlocalx(this.guibuybonus, 0);
 							this.modemove = "pause";
 							((TextMesh)GameObject.Find("/guicamera/guibuybonus/titre").GetComponent(typeof(TextMesh))).text = "Add Zero G";
-							this.bonusimg = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/bonus4"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
+							this.bonusimg = (GameObject)Instantiate(Resources.Load("deco/bonus4"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
 							this.bonusimg.transform.localScale = new Vector2(1.7f, 1.7f);
 							((MeshRenderer)GameObject.Find("/bonus4(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder = (((MeshRenderer)GameObject.Find("/bonus4(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder + 1);
 							setalpha(this.bonusimg, 0.3f);
 						}
 						
-						if ((this.openbonus5 == pe) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus5 == pe)
+						if ((this.openbonus5) && (((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus5)
 							&& ((this.nbrbonus5 >= 1) || (this.countrymap == 1))
 							&& (!(this.voiture[this.startcarplace].timebonus5 >= Time.time))
-							&& (this.modemove == "move") && (this.letsrock == pe)) {
+							&& (this.modemove == "move") && (this.letsrock)) {
 							if (this.countrymap != 1) {
 								this.nbrbonus5 = this.nbrbonus5 - 1;
 								PlayerPrefs.SetInt("nbrbonus5", this.nbrbonus5);
@@ -856,12 +855,12 @@ public class gestionscript : MonoBehaviour{
 							this.eventdata = "bonus5";
 							this.voiture[this.startcarplace].dobonus5 = true;
 						}
-						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus5 == pe) && (this.nbrbonus5 == 0) && (!(this.voiture[this.startcarplace].timebonus5 >= Time.time)) && (this.letsrock == pe)) {
+						else if ((((touchcontrol)this.guicamera.GetComponent(typeof(touchcontrol))).bonus5) && (this.nbrbonus5 == 0) && (!(this.voiture[this.startcarplace].timebonus5 >= Time.time)) && (this.letsrock)) {
 							this.addmoneyitem = "bonus5";
 							setlocalx(this.guibuybonus, 0);
 							this.modemove = "pause";
 							((TextMesh)GameObject.Find("/guicamera/guibuybonus/titre").GetComponent(typeof(TextMesh))).text = "Add Ghost";
-							this.bonusimg = (GameObject)(UnityEngine.Object)Instantiate(Resources.Load("deco/bonus5"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
+							this.bonusimg = (GameObject)Instantiate(Resources.Load("deco/bonus5"), GameObject.Find("/guicamera/guibuybonus/bonusimg").transform.position, Quaternion.identity);
 							this.bonusimg.transform.localScale = new Vector2(1.7f, 1.7f);
 							((MeshRenderer)GameObject.Find("/bonus5(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder = (((MeshRenderer)GameObject.Find("/bonus5(Clone)/titre").GetComponent(typeof(MeshRenderer))).sortingOrder + 1);
 							setalpha(this.bonusimg, 0.3f);
@@ -1137,8 +1136,7 @@ public class gestionscript : MonoBehaviour{
 		}
 	
 	public virtual void OnPostRender(){
-		bool a = true;
-		if(grab == a) {
+		if(grab) {
 			// Copies the middle three quarters of the screen height, Screen.height wide, starting
 			// at the left edge, on the frame after grab is set.
 			this.texstart.ReadPixels(new Rect(0, Screen.height * 0.125f, Screen.height, Screen.height * 0.75f), 0, 0);
