@@ -1,8 +1,5 @@
 using System;
-using System.Collections;
-using Boo.Lang.Runtime;
 using UnityEngine;
-using UnityScript.Lang;
 
 [Serializable]
 public class defobjetsfond
@@ -83,45 +80,28 @@ public class gestionfond : MonoBehaviour
         if (!oklist && GameObject.Find("/fondcamera/animfond") != null)
         {
             animfond = GameObject.Find("/fondcamera/animfond");
-            IEnumerator enumerator = UnityRuntimeServices.GetEnumerator((object)animfond.transform);
-            while (enumerator.MoveNext())
+            foreach (Transform deco in animfond.transform)
             {
-                object obj = enumerator.Current;
-                if (!(obj is Transform))
-                {
-                    obj = RuntimeServices.Coerce(obj, typeof(Transform));
-                }
-                Transform transform = (Transform)obj;
                 // The array holds 50 entries, so animfond must have no more than 50 direct
                 // children.
                 objetsfond[inbrobjets] = new defobjetsfond();
-                objetsfond[inbrobjets].selfobjet = transform.gameObject;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
-                objetsfond[inbrobjets].startpositionx = transform.localPosition.x;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
-                objetsfond[inbrobjets].startpositiony = transform.localPosition.y;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
-                objetsfond[inbrobjets].objtransform = transform.transform;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
+                objetsfond[inbrobjets].selfobjet = deco.gameObject;
+                objetsfond[inbrobjets].startpositionx = deco.localPosition.x;
+                objetsfond[inbrobjets].startpositiony = deco.localPosition.y;
+                objetsfond[inbrobjets].objtransform = deco;
                 // Scale is divided by z/20, so a child at z 40 is drawn at half scale and one at z
                 // 10 at double scale.
-                float scaledx = transform.localScale.x / (transform.localPosition.z / 20f);
-                Vector3 scale = transform.localScale;
-                scale.x = scaledx;
-                transform.localScale = scale;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
-                float scaledy = transform.localScale.y / (transform.localPosition.z / 20f);
-                scale = transform.localScale;
-                scale.y = scaledy;
-                transform.localScale = scale;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
+                Vector3 scale = deco.localScale;
+                scale.x = deco.localScale.x / (deco.localPosition.z / 20f);
+                deco.localScale = scale;
+                scale = deco.localScale;
+                scale.y = deco.localScale.y / (deco.localPosition.z / 20f);
+                deco.localScale = scale;
                 // The scroll divisor is z/3, so a child at z 30 moves at one tenth of the player's
                 // speed; z must not be 0.
-                objetsfond[inbrobjets].distancefond = transform.localPosition.z / 3f;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
+                objetsfond[inbrobjets].distancefond = deco.localPosition.z / 3f;
                 // The width uses the rendered x bounds after rescaling, multiplied by the z scale.
-                objetsfond[inbrobjets].spritesizex = transform.gameObject.renderer.bounds.size.x * transform.localScale.z;
-                UnityRuntimeServices.Update(enumerator, (object)transform);
+                objetsfond[inbrobjets].spritesizex = deco.gameObject.renderer.bounds.size.x * deco.localScale.z;
                 inbrobjets++;
             }
             oklist = true;

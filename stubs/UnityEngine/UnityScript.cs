@@ -1,6 +1,5 @@
 // Stand-in of Unity's UnityScript and Boo runtime libraries (UnityScript.Lang, Boo.Lang.Runtime):
 // the few helpers that the scripts, converted from UnityScript, still call.
-using System.Collections;
 using System.Collections.Generic;
 
 namespace UnityScript.Lang
@@ -20,25 +19,12 @@ namespace UnityScript.Lang
 	{
 		public static int parseInt(string value) { return int.Parse(value); }
 	}
-
-	public static class UnityRuntimeServices
-	{
-		public static IEnumerator GetEnumerator(object obj) { return ((IEnumerable)obj).GetEnumerator(); }
-
-		/// <summary>Writes back a value-type loop variable; the transforms here are references already.</summary>
-		public static void Update(IEnumerator e, object value) { }
-	}
 }
 
 namespace Boo.Lang.Runtime
 {
 	public static class RuntimeServices
 	{
-		public static object Coerce(object value, System.Type toType)
-		{
-			return value == null || toType.IsInstanceOfType(value) ? value : System.Convert.ChangeType(value, toType);
-		}
-
 		public static bool UnboxBoolean(object value) { return System.Convert.ToBoolean(value); }
 	}
 }
