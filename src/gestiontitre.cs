@@ -67,13 +67,12 @@ GameObject.Find("/ecrantitre/loginfacebook/btleveldouble").GetComponent<SpriteRe
 }
 //---
 public virtual void  Update (){
-bool ges = true;
 // The camera is kept at x 100 for the first five seconds of play time and only then brought back
 // to x 0.
 if (cameratransform.position.x == 100 && !(Time.time < 5)) {Vector3 camerapos = cameratransform.position; camerapos.x = 0; cameratransform.position = camerapos;}
 // The cars are made only once, after global reports ready; voitureenplace stops this from running
 // again.
-if (@global.globalready == ges && voitureenplace == false)
+if (@global.globalready && voitureenplace == false)
  {
  GameObject.Find("/global(Clone)").SendMessage("sendview", "titre");
  // Cars use slots 1 to 10 of carintrotab, leaving slot 0 unused; the array built in Main has 20
@@ -116,7 +115,7 @@ if (@global.globalready == ges && voitureenplace == false)
   }
  voitureenplace = true;
  }
- if ( voitureenplace == ges )
+ if ( voitureenplace )
   {for(int i = 1; i <= 10; i++)
    {
     // A car that reaches x 20 is put back at its start slot, e.g. car 3 at x -36 and y 8, so the
@@ -152,7 +151,7 @@ playtrans.localScale = Vector3.Lerp(new Vector3(1,1,1), new Vector3(1.1f, 1.1f,1
 // The labels are only rewritten when the login state changes, not every frame.
 if (oldfacebookconnect != @global.facebookconnect)
  {
-  if (@global.facebookconnect == ges )
+  if (@global.facebookconnect )
    {
     oldfacebookconnect = true;
     GameObject.Find("/ecrantitre/loginfacebook").GetComponent<TextMesh>().text =  "<size=40>f</size> disconnect";
@@ -167,11 +166,11 @@ if (oldfacebookconnect != @global.facebookconnect)
  }
 //---clic ou touch
 nbrtouch = 0;
-if ( this.touchcontrol == ges ) { nbrtouch = Input.touchCount; }
+if ( this.touchcontrol ) { nbrtouch = Input.touchCount; }
 else {
  if (Input.GetMouseButtonDown(0)) {nbrtouch = 1;}}
 for (int k = 0; k < nbrtouch; k++){
-if ( this.touchcontrol == ges ){
+if ( this.touchcontrol ){
   hit = Physics2D.Raycast(Camera.main.camera.ScreenToWorldPoint(Input.GetTouch(k).position), Vector2.zero);}
 else { 
   hit = Physics2D.Raycast(Camera.main.camera.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);}

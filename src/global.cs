@@ -133,7 +133,6 @@ public class @global : MonoBehaviour
 	/// </summary>
 	public virtual void Main()
 	{
-		bool flag = true;
 		DontDestroyOnLoad(transform.gameObject);
 		// PlayerPrefs.GetString returns an empty string for a missing key. A missing marker is
 		// therefore treated as a first run, and every default below is written.
@@ -141,9 +140,8 @@ public class @global : MonoBehaviour
 		{
 			PlayerPrefs.SetInt("countrymap", 0);
 			PlayerPrefs.SetInt("playerpower", 0);
-			// flag is always true, so this comparison simply tests whether test is set. The same
-			// check picks the country strings further down.
-			if (test == flag)
+			// The same test flag picks the country strings further down.
+			if (test)
 			{
 				PlayerPrefs.SetInt("nbrmoney", 100);
 			}
@@ -154,7 +152,7 @@ public class @global : MonoBehaviour
 			PlayerPrefs.SetInt("nbrlife", 5);
 			// Stored as a float, separate from the life count. The repair of country4 below resets
 			// it as well.
-			PlayerPrefs.SetFloat("startaddlife", (float)0);
+			PlayerPrefs.SetFloat("startaddlife", 0);
 			PlayerPrefs.SetInt("nbrbonus1", 0);
 			PlayerPrefs.SetInt("nbrbonus2", 0);
 			PlayerPrefs.SetInt("nbrbonus3", 0);
@@ -167,7 +165,7 @@ public class @global : MonoBehaviour
 			PlayerPrefs.SetInt("facebooksharecoins", 0);
 			PlayerPrefs.SetInt("numcountry", 0);
 			PlayerPrefs.SetInt("numlevel", 0);
-			if (test == flag)
+			if (test)
 			{
 				// This branch differs from the default set in the third field of each level and
 				// the four flags in the header, among other fields. That lets the test setup start
@@ -210,7 +208,7 @@ public class @global : MonoBehaviour
 			PlayerPrefs.SetString("country4", "Australia,bleu,rouge,,D,wagon,non,non,non,non,129;1,,n,25,5,10,2,3,0,0,0,newcar,17;2,,n,34,4,10,2,2,2,0,0,bonus4,3;3,,n,123,4,10,3,3,2,0,0,newcar,18;4,,n,45,5,10,3,3,3,0,0,money,15;5,,n,15,12,10,2,2,2,1,0,bonus5,3;6,,n,23,6,10,2,2,2,2,0,newcar,19;7,,n,35,5,10,1,1,1,1,0,bonus3,3;8,,n,124,4,10,0,2,2,2,1,money,10;9,,n,345,6,10,0,2,2,2,1,bonus3,5;10,,n,125,5,10,2,2,2,2,1,bonus5,4;11,,n,34,15,20,0,0,3,3,3,bonus2,2");
 			// The reset of startaddlife happens only when country4 matched. The other repairs
 			// leave it alone.
-			PlayerPrefs.SetFloat("startaddlife", (float)0);
+			PlayerPrefs.SetFloat("startaddlife", 0);
 		}
 		// The same exact-match repair for country5. The text after the header must stay identical
 		// to the first-run default, or old and new players would get different levels.

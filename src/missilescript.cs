@@ -34,14 +34,13 @@ if ( !(((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).voiture[
 {
 Destroy(gameObject);Destroy(viseur);
 }
-bool mis = true;
 // Once the missile passes lapsize and is more than 30 units ahead of the player, it is moved back
 // one lap length so it stays on the same track loop as the player.
 if ( !(missiletransform.position.x < lapsize) ) { if ( !(missiletransform.position.x <= ((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).positionxplayer + 30) ) { Vector3 missilepos = missiletransform.position; missilepos.x = missiletransform.position.x - lapsize; missiletransform.position = missilepos;}}
 // In the last 10 units of a lap while the player is still behind, dobotnextlap marks the missile
 // to be moved back a lap when the player passes it.
 if ( !(missiletransform.position.x <= lapsize-10) ) { if ( !(missiletransform.position.x >= ((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).positionxplayer) ) { dobotnextlap = true;}}
-if ( dobotnextlap == mis ) {if ( !(missiletransform.position.x <= ((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).positionxplayer )) {Vector3 missilepos = missiletransform.position; missilepos.x = missiletransform.position.x - lapsize; missiletransform.position = missilepos; dobotnextlap = false;}}
+if ( dobotnextlap ) {if ( !(missiletransform.position.x <= ((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).positionxplayer )) {Vector3 missilepos = missiletransform.position; missilepos.x = missiletransform.position.x - lapsize; missiletransform.position = missilepos; dobotnextlap = false;}}
 if (((gestionscript)Camera.main.GetComponent(typeof(gestionscript))).modemove == "move"){
 if (!(timemissile >= Time.time)) {Destroy(gameObject);Destroy(viseur);}
 //target
