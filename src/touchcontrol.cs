@@ -148,7 +148,7 @@ public class touchcontrol : MonoBehaviour
 
 	private string platforme;
 
-	private bool d;
+	private bool touchscreen;
 
 	private RaycastHit2D hit;
 
@@ -173,12 +173,12 @@ public class touchcontrol : MonoBehaviour
 	{
 		vgestionscript = (gestionscript) Camera.main.GetComponent(typeof(gestionscript));
 		guieventtransform = guievent.transform;
-		// d becomes true only on the Android and iPhone players. On every other platform it stays
-		// false.
+		// touchscreen becomes true only on the Android and iPhone players. On every other platform
+		// it stays false.
 		platforme = Application.platform.ToString();
 		if (platforme=="Android" || platforme=="IPhonePlayer")
 		{
-			d = true;
+			touchscreen = true;
 		}
 		// The level number saved under "numlevel" selects the music. GetInt returns 0 when the key
 		// has never been saved.
@@ -219,12 +219,12 @@ public class touchcontrol : MonoBehaviour
 			return;
 		//---clic ou touch
 		nbrtouch = 0;
-		if (d == true) { nbrtouch = Input.touchCount; }
+		if (touchscreen) { nbrtouch = Input.touchCount; }
 		else {
 			if (Input.GetMouseButton(0)) { nbrtouch = 1; } }
 		for (int k = 0; k < nbrtouch; k++)
 		{
-			if (d == true) {
+			if (touchscreen) {
 				hit = Physics2D.Raycast(guicamera.camera.ScreenToWorldPoint(Input.GetTouch(k).position), Vector2.zero); }
 			else {
 				hit = Physics2D.Raycast(guicamera.camera.ScreenToWorldPoint(Input.mousePosition), Vector2.zero); }
@@ -235,7 +235,7 @@ public class touchcontrol : MonoBehaviour
 			if (touchname == "gas") gasicone = true;
 			if (touchname == "brake") brakeicone = true;
 			// The other buttons act once, on the frame the touch begins or the mouse goes down.
-			if (d == true) {
+			if (touchscreen) {
 				if (Input.GetTouch(k).phase != TouchPhase.Began) { continue; } }
 			else {
 				if (!Input.GetMouseButtonDown(0)) { continue; } }
