@@ -18,7 +18,7 @@ public class collroue : MonoBehaviour {
 	
 		// This needs at least two Collider2D components on the wheel: the first is the trigger and
 		// the second is the solid collider.
-		rouetab = (Array)(System.Array)GetComponents(typeof(Collider2D));
+		rouetab = (Array)GetComponents(typeof(Collider2D));
 		roue1 = rouetab[0] as Collider2D;
 		roue2 = rouetab[1] as Collider2D;
 		voiture = transform.parent.gameObject;
@@ -29,29 +29,29 @@ public class collroue : MonoBehaviour {
 	/// A trigger contact with anything counts as ground, so "grounded" stays loose while
 	/// "realgrounded" only accepts named track pieces.
 	/// </summary>
-	void OnTriggerEnter2D (Collider2D roue1) {
+	void OnTriggerEnter2D (Collider2D other) {
 
 		grounded = "sol";
 		
 	}
 	
-	void OnTriggerStay2D (Collider2D roue1) {
+	void OnTriggerStay2D (Collider2D other) {
 
 		grounded = "sol";
 
 
 	}
 	
-	void OnTriggerExit2D (Collider2D roue1) {
+	void OnTriggerExit2D (Collider2D other) {
 		
 		grounded = "jump";
 
 		
 	}
 	
-	void OnCollisionEnter2D (Collision2D roue2) {
+	void OnCollisionEnter2D (Collision2D other) {
 
-		roue2transname = roue2.transform.name;
+		roue2transname = other.transform.name;
 
 		if (roue2transname == "EasyHill2DSegment" || roue2transname == "damierbas" || roue2transname == "magnetic")
 		{
@@ -61,9 +61,9 @@ public class collroue : MonoBehaviour {
 		roue2transname = "";
 	}
 		
-	void OnCollisionStay2D (Collision2D roue2) {
+	void OnCollisionStay2D (Collision2D other) {
 
-		roue2transname = roue2.transform.name;
+		roue2transname = other.transform.name;
 
 		if (roue2transname == "EasyHill2DSegment" || roue2transname == "damierbas" || roue2transname == "magnetic")
 		{
@@ -84,9 +84,9 @@ public class collroue : MonoBehaviour {
 		
 	}
 	
-	void OnCollisionExit2D (Collision2D roue2) {
+	void OnCollisionExit2D (Collision2D other) {
 		
-		roue2transname = roue2.transform.name;
+		roue2transname = other.transform.name;
 		
 		if (roue2transname == "EasyHill2DSegment" || roue2transname == "damierbas" || roue2transname == "magnetic")
 		{

@@ -38,7 +38,7 @@ public class eau : MonoBehaviour {
 		// The surface scrolls at 10 and the back layer at 4 times tguifond, giving a parallax
 		// effect.
 		eautranrend.material.SetTextureOffset ("_MainTex",new Vector2(0,vgestionscript.tguifond * 10 * viteau));
-		eaufondrend.renderer.material.SetTextureOffset("_MainTex",new Vector2(0,vgestionscript.tguifond * 4 * viteau));
+		eaufondrend.material.SetTextureOffset("_MainTex",new Vector2(0,vgestionscript.tguifond * 4 * viteau));
 
 	}
 	
