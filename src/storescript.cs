@@ -239,7 +239,7 @@ public class storescript : MonoBehaviour
                         if (hit.collider.name == "facebookpost_coins_pack" && !(timetotouch >= Time.time))
                         {
                             // The share pack is not bought. It is routed to its own handler on the
-                            // global object, which presumably calls addmoneyitem on success.
+                            // global object, which calls addmoneyitem once the post is made.
                             GameObject.Find("/global(Clone)").SendMessage("facebookpost_coins_pack", string.Empty);
                             GameObject.Find("/global(Clone)").SendMessage("sendview", "facebookpost_coins_pack");
                         }

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// Issue 6: the race input and flow of touchcontrol, played through the host's commands.
+/// The race input and flow of touchcontrol, played through the host's commands.
 /// </summary>
 public class race
 {
